@@ -10,7 +10,7 @@ public class ExplosivePulseSound : MonoBehaviour {
 	/// seconds.
 	/// </summary>
 	public virtual IEnumerator Start() {
-		var maxVolume = ((InGameMenu)GameObject.Find("MainMenu2").GetComponent("InGameMenu")).soundfxVolume;
+		var maxVolume = InGameMenu.soundfxVolume;
 		transform.parent = null;
 		yield return new WaitForSeconds(pulseSoundDuration);
 		Destroy(transform.gameObject);

@@ -196,7 +196,7 @@ public void ResetSinglePLayerPrefs()
 {
 
   PlayerPrefs.SetString("singlePlayerScore","0"); 
-  PlayerPrefs.SetInt("SinglePlayerGamesPlayed",0);
+  PlayerPrefs.SetInt("singlePlayerGamesPlayed",0);
   PlayerPrefs.SetInt("singlePlayerKillStreak",0);
   PlayerPrefs.SetInt("singlePlayerHours",0);
   PlayerPrefs.SetInt("singlePlayerMinutes",0);

@@ -25,7 +25,7 @@ public class ResetPlayerPrefs : MonoBehaviour
 		// Scores and best times are saved as strings, counts as ints; reading them needs the same
 		// type.
 		PlayerPrefs.SetString("singlePlayerScore", "0");
-		PlayerPrefs.SetInt("SinglePlayerGamesPlayed", 0);
+		PlayerPrefs.SetInt("singlePlayerGamesPlayed", 0);
 		PlayerPrefs.SetInt("singlePlayerKillStreak", 0);
 		PlayerPrefs.SetInt("singlePlayerHours", 0);
 		PlayerPrefs.SetInt("singlePlayerMinutes", 0);

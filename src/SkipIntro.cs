@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Loads the "Game" scene when the intro animation clip ends or when enter, return or escape is
-/// pressed.
+/// Loads the game scene, "Game" or "Game2" after Multiplayer, when the intro animation clip ends or
+/// when enter, return or escape is pressed.
 /// </summary>
 [System.Serializable]
 public class SkipIntro : MonoBehaviour
@@ -27,7 +27,10 @@ public class SkipIntro : MonoBehaviour
 
 	public virtual void LoadTheGame()
 	{
-		Application.LoadLevel( "Game" );
+		if ( ( (InGameMenu) GameObject.Find( "MainMenu2" ).GetComponent( "InGameMenu" ) ).isMultiplayer )
+			Application.LoadLevel( "Game2" );
+		else
+			Application.LoadLevel( "Game" );
 	}
 
 	public virtual void OnGUI()
