@@ -54,7 +54,12 @@ public static class Host
 			case "hit":
 			case "collide": Touch(words[0], words[1], command == "collide"); break;
 			case "screen": foreach (var c in GUI.lastFrame) output.WriteLine(c); break;
-			case "show": Show(words[0], words.Skip(1).ToArray()); break;
+			case "show":
+				// The longest run of leading words that names an object, so names may hold spaces.
+				int n = words.Length;
+				while (n > 1 && !Engine.FindAny(string.Join(" ", words.Take(n)))) n--;
+				Show(string.Join(" ", words.Take(n)), words.Skip(n).ToArray());
+				break;
 			case "prefs": foreach (string p in PlayerPrefs.Lines) output.WriteLine(p); break;
 			case "seed": UnityEngine.Random.seed = int.Parse(rest); break;
 			default: output.WriteLine("unknown command: " + command); break;

@@ -480,10 +480,10 @@ public void Update () {
    PressedGUIButton("nameStartButton",true);}
   }
   else
-   if(currentLevel == 6 && pauseMenu && !showOptions && GameObject.Find("ScoreManager2").GetComponent<ScoreManager>().life > 0)
+   if(currentLevel == 6 && pauseMenu && !showOptions && (GameObject.Find("ScoreManager2").GetComponent<ScoreManager>().life+GameObject.Find("ScoreManager2").GetComponent<ScoreManager>().theKey) > 0)
     ResumeGame();
     else
-   if(currentLevel == 10 && pauseMenu && !showOptions && GameObject.Find("ScoreManager2").GetComponent<ScoreManager>().life > 0)
+   if(currentLevel == 10 && pauseMenu && !showOptions && (GameObject.Find("ScoreManager2").GetComponent<ScoreManager>().life+GameObject.Find("ScoreManager2").GetComponent<ScoreManager>().theKey) > 0)
     ResumeGame();
    else
   if(currentLevel == 6 && !pauseMenu && (GameObject.Find("ScoreManager2").GetComponent<ScoreManager>().life+GameObject.Find("ScoreManager2").GetComponent<ScoreManager>().theKey) >0)

@@ -32,9 +32,20 @@ public class Scaler : MonoBehaviour
         SwitchFase(false);
     }
 
-    public virtual void ScaleDown()
+    public virtual System.Collections.IEnumerator ScaleDown()
     {
+        var i = transform.localScale;
 
+        // Shrinks back along scaleDirection until the scale has returned to startScale.
+        while(Vector3.Dot(transform.localScale - startScale, scaleDirection) > 0)
+        {
+            i -= scaleDirection * Time.deltaTime;
+            transform.localScale = i;
+            yield return null;
+        }
+
+        transform.localScale = startScale;
+        SwitchFase(true);
     }
 
     public virtual void SwitchFase(bool scaleUp)
@@ -42,7 +53,7 @@ public class Scaler : MonoBehaviour
         if(scaleUp)
             StartCoroutine(ScaleUp());
         else
-            ScaleDown();
+            StartCoroutine(ScaleDown());
     }
 
     public virtual void Main()

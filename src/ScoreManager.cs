@@ -654,6 +654,7 @@ public class ScoreManager : MonoBehaviour
                     ((PlayerFunctions)GameObject.Find("Player").GetComponent(typeof(PlayerFunctions))).moveSpeed = newMoveSpeed;
                     i += Time.deltaTime;
                 }
+                Time.timeScale = 1;
                 ((PlayerFunctions)GameObject.Find("Player").GetComponent(typeof(PlayerFunctions))).moveSpeed = originalMoveSpeed;
             }
             else
@@ -869,6 +870,11 @@ public class ScoreManager : MonoBehaviour
 
     public virtual void ShowNewRecord(string text, AudioClip audioSample)
     {
+        // The announcer shows the text for a moment while the narrator speaks the clip.
+        GameObject anouncer = (GameObject)Instantiate(recordAnouncer, recordAnouncer.transform.position, Quaternion.identity);
+        anouncer.guiText.text = text;
+        Destroy(anouncer, 3);
+        Narrator(audioSample);
     }
 
     public virtual void PickedUpBomb()

@@ -1,14 +1,9 @@
 // The jobs of the title screen side, run from `load MainMenu` through the example's scenes.
-using System.Net;
-using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
 public class TitleScreenTests
 {
-	// No server here: the game's fixed addresses go to a closed port on this machine.
-	static TitleScreenTests() { HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9"); }
-
 	static InGameMenu Menu => (InGameMenu)Engine.FindAny("MainMenu2").GetComponent(typeof(InGameMenu));
 
 	[Fact]

@@ -116,6 +116,13 @@ namespace UnityEngine
 		}
 	}
 
+	// Text on screen at its position in viewport units (0 to 1, origin bottom left); each frame's
+	// GUI record lists it as a Label.
+	public class GUIText : Behaviour
+	{
+		public string text = "";
+	}
+
 	public class Light : Behaviour
 	{
 		public Flare flare;

@@ -38,6 +38,7 @@ namespace UnityEngine
 		// Forgets every object and all time and input state, for a fresh run in the same process.
 		public static void Reset()
 		{
+			foreach (var g in objects.ToList()) DestroyNow(g);
 			objects.Clear(); coroutines.Clear(); doomed.Clear(); unawoken.Clear();
 			pendingLevel = null; quit = false; loadedLevel = -1;
 			Time.Reset(); Input.Reset(); GUI.Reset(); Screen.Reset();

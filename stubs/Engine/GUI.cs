@@ -33,7 +33,8 @@ namespace UnityEngine
 		{
 			public string kind, text, tooltip;
 			public Rect rect;
-			public override string ToString() => kind + " \"" + text + "\"" + (tooltip != "" ? " [" + tooltip + "]" : "") + " " + rect;
+			public override string ToString() => kind + " \"" + text + "\"" + (tooltip != "" ? " [" + tooltip + "]" : "") +
+				$" ({rect.x:F0}, {rect.y:F0}, {rect.width:F0}, {rect.height:F0})";
 		}
 
 		static List<Control> drawing = new List<Control>();
@@ -61,7 +62,16 @@ namespace UnityEngine
 			tooltip = "";
 		}
 
-		internal static void EndFrame() { lastFrame = drawing; }
+		internal static void EndFrame()
+		{
+			foreach (GameObject g in Engine.Live())
+				if (g.guiText is GUIText t && t.enabled)
+				{
+					Vector3 p = g.transform.position;
+					drawing.Add(new Control { kind = "Label", text = t.text, tooltip = "", rect = new Rect(p.x * Screen.width, (1 - p.y) * Screen.height, 0, 0) });
+				}
+			lastFrame = drawing;
+		}
 		internal static void Reset() { lastFrame = new List<Control>(); drawing = new List<Control>(); }
 
 		static Vector2 Mouse => new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);

@@ -174,7 +174,7 @@ namespace UnityEngine
 
 		public void Set(float x, float y, float width, float height) { this = new Rect(x, y, width, height); }
 		public bool Contains(Vector2 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
-		public override string ToString() => $"({x:F0}, {y:F0}, {width:F0}, {height:F0})";
+		public override string ToString() => $"({x:0.##}, {y:0.##}, {width:0.##}, {height:0.##})";
 	}
 
 	// Only what the GUI needs: translation, rotation and scale of points.

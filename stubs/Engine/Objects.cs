@@ -80,6 +80,7 @@ namespace UnityEngine
 		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
 		public Collider collider => GetComponent<Collider>();
 		public Camera camera => GetComponent<Camera>();
+		public GUIText guiText => GetComponent<GUIText>();
 
 		public void SendMessage(string methodName, object value = null) => Engine.SendMessage(this, methodName, value, false);
 		public void BroadcastMessage(string methodName, object value = null) => Engine.SendMessage(this, methodName, value, true);
