@@ -16,7 +16,9 @@ public class GameTests
 	[Fact]
 	public void SinglePlayerMovesFiresKillsLosesItsLivesAndEndsOnTheScoreScreen()
 	{
-		Script(SinglePlayer + "axis Horizontal 1\nwait 1\naxis Horizontal 0");
+		Script(SinglePlayer);
+		float chase = Vector3.Distance(Find("Enemy").transform.position, Find("Player").transform.position);
+		More("axis Horizontal 1\nwait 1\naxis Horizontal 0");
 		var body = Get<Rigidbody>("Player");
 		Assert.True(Find("Player").transform.position.x > 30);
 		Assert.InRange(body.velocity.x, 55, 63);
@@ -29,8 +31,13 @@ public class GameTests
 		More("axis AimY 1\nwait 0.5\naxis AimY 0\nframes 1");
 		Assert.InRange(Count("Bullet(Clone)"), 7, 9);
 
-		More("hit Enemy Bullet(Clone)\nframes 1");
+		Assert.True(Vector3.Distance(Find("Enemy").transform.position, Find("Player").transform.position) < chase);
+		string hud = More("hit Enemy Bullet(Clone)\nframes 1\nscreen");
 		Assert.Equal(10, RealScore);
+		Assert.Contains("Label \"Score:\"", hud);
+		Assert.Contains("Label \"10\" (127, 33", hud);
+		Assert.Contains("Label \"1\" (127, 7", hud);
+		Assert.Equal(3, hud.Split("Texture \"Heart\"").Length - 1);
 		Assert.Equal(1, Real(Score.killStreak));
 		Assert.Null(Find("Enemy"));
 		Assert.NotNull(Find("DeathParticle(Clone)"));
@@ -241,6 +248,8 @@ public class GameTests
 
 		More("axis AimX 1\nframes 3\naxis AimX 0\nhit Enemy Bullet(Clone)\nframes 1");
 		Assert.Equal(10, RealScore);
+		More("tap back\nframes 2\nclick Retry\nframes 3");
+		Assert.Equal(10, Application.loadedLevel);
 		More("hit Enemy2 Player1\nframes 1\nwait 2.1\nhit Enemy3 Player2\nframes 1\nwait 2.1\nhit Rocket Player1\nframes 1\nwait 6.5");
 		Assert.Equal(7, Application.loadedLevel);
 		Assert.Equal("Duo", Get<Highscore>("Main Camera").name1);

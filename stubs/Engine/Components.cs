@@ -66,7 +66,6 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public string playing;
-		public bool isPlaying => playing != null;
 		public void Play() { playing = clip != null ? clip.name : ""; }
 		public bool Play(string animation) { playing = animation; return true; }
 		public void Rewind(string name) { }
@@ -86,7 +85,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class Collision
@@ -100,7 +98,6 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic;
-		public float mass = 1;
 		[NonSerialized] internal Vector3 force;
 		public void AddForce(Vector3 f) { force += f; }
 		public void AddRelativeForce(Vector3 f) { force += transform.rotation * f; }
@@ -109,7 +106,7 @@ namespace UnityEngine
 		{
 			if (!isKinematic)
 			{
-				velocity += force / mass * dt;
+				velocity += force * dt;
 				transform.position += velocity * dt;
 			}
 			force = Vector3.zero;

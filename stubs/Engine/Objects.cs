@@ -56,8 +56,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c));
 		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
@@ -128,7 +126,7 @@ namespace UnityEngine
 		public static void print(object message) => Debug.Log(message);
 	}
 
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
@@ -182,7 +180,6 @@ namespace UnityEngine
 		{
 			if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
 		}
-		public void LookAt(Transform target) => LookAt(target.position);
 
 		// Along the object's own axes.
 		public void Translate(Vector3 translation) => position += rotation * translation;
@@ -207,7 +204,5 @@ namespace UnityEngine
 			}
 			return t;
 		}
-
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 	}
 }
