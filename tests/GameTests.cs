@@ -150,10 +150,10 @@ public class GameTests
 		Assert.Null(Find("Explosion(Clone)"));
 		Assert.Null(Find("ExplosionSound"));
 		Score.LoseLife(1, Vector3.zero, "Player");
-		manager.PlaceLife();
-		manager.PlaceLife();
-		More("frames 1\ncollide Player LifePickup(Clone)\nframes 1\ncollide Player LifePickup(Clone)\nframes 1");
+		for (int i = 0; i < 3; i++) manager.PlaceLife();
+		More("frames 1" + string.Concat(Enumerable.Repeat("\ncollide Player LifePickup(Clone)\nframes 1", 3)));
 		Assert.Equal(5, Real(Score.life));
+		Assert.Null(Find("LifePickup(Clone)"));
 
 		More("wait 30");
 		Assert.NotNull(Find("WeaponDrop(Clone)"));

@@ -34,10 +34,6 @@ public class ServerTests : IDisposable
 		Assert.StartsWith("50\t1\t", Page("display.php"));
 		Assert.Equal("1", Get<ScoreScreen>("Main Camera").rank);
 		Assert.Contains("Label \"1\" (707, 467, 133, 40)", log);
-
-		Script(SinglePlayer + DieLow);
-		Assert.Equal("Ann\nAnn", Page("displayName.php"));
-		Assert.Equal("2", Get<ScoreScreen>("Main Camera").rank);
 		Assert.Equal("", Page("displayName-team.php"));
 	}
 
@@ -49,6 +45,7 @@ public class ServerTests : IDisposable
 		Assert.True(Unlocked("GrandChampion"));
 
 		Script(SinglePlayer + DieLow);
+		Assert.Equal("Ann\nAnn", Page("displayName.php"));
 		Assert.Equal("2", Get<ScoreScreen>("Main Camera").rank);
 		Assert.True(Unlocked("Champion"));
 		Assert.False(Unlocked("GrandChampion"));
