@@ -57,7 +57,7 @@ public static class Host
 			case "show":
 				// The longest run of leading words that names an object, so names may hold spaces.
 				int n = words.Length;
-				while (n > 1 && !Engine.FindAny(string.Join(" ", words.Take(n)))) n--;
+				while (n > 1 && !GameObject.Find(string.Join(" ", words.Take(n)))) n--;
 				Show(string.Join(" ", words.Take(n)), words.Skip(n).ToArray());
 				break;
 			case "prefs": foreach (string p in PlayerPrefs.Lines) output.WriteLine(p); break;
@@ -82,14 +82,14 @@ public static class Host
 
 	static void Touch(string a, string b, bool collision)
 	{
-		GameObject first = Engine.FindAny(a), second = Engine.FindAny(b);
+		GameObject first = GameObject.Find(a), second = GameObject.Find(b);
 		if (!first || !second) { output.WriteLine("no object named " + (!first ? a : b)); return; }
 		Engine.Touch(first, second, collision);
 	}
 
 	static void Show(string name, string[] fields)
 	{
-		GameObject g = Engine.FindAny(name);
+		GameObject g = GameObject.Find(name);
 		if (!g) { output.WriteLine(name + ": none"); return; }
 		string line = name + " " + g.transform.position;
 		foreach (string field in fields)

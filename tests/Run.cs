@@ -37,7 +37,7 @@ public static class Run
 	public const string SinglePlayer = "load MainMenu\nframes 3\nclick Single player\nframes 2\ntype Ann\nframes 1\nclick Start Game\nframes 2\ntap return\nframes 3\n";
 	public const string Multiplayer = "load MainMenu\nframes 3\nclick Multiplayer\nframes 2\ntype Duo\nframes 1\nclick Start Game\nframes 2\ntap return\nframes 3\n";
 
-	public static GameObject Find(string name) => Engine.FindAny(name);
+	public static GameObject Find(string name) => GameObject.Find(name);
 	public static T Get<T>(string name) => Find(name).GetComponent<T>();
 	public static ScoreManager Score => Get<ScoreManager>("ScoreManager2");
 }

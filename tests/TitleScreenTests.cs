@@ -4,7 +4,7 @@ using Xunit;
 
 public class TitleScreenTests
 {
-	static InGameMenu Menu => (InGameMenu)Engine.FindAny("MainMenu2").GetComponent(typeof(InGameMenu));
+	static InGameMenu Menu => (InGameMenu)GameObject.Find("MainMenu2").GetComponent(typeof(InGameMenu));
 
 	[Fact]
 	public void MainMenuWorksByMouseAndByControllerCursor()

@@ -16,7 +16,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(Object obj, double due)> doomed = new List<(Object, double)>();
 		static readonly List<MonoBehaviour> unawoken = new List<MonoBehaviour>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static int holdAwake;
 		static string pendingLevel;
 
@@ -32,8 +32,6 @@ namespace UnityEngine
 
 		// A template object, outside the scene: it runs nothing until Instantiate clones it.
 		public static GameObject Prefab(string name) => new GameObject(name) { prefab = true };
-
-		public static GameObject FindAny(string name) => Live().FirstOrDefault(g => g.name == name);
 
 		// Forgets every object and all time and input state, for a fresh run in the same process.
 		public static void Reset()
@@ -147,8 +145,7 @@ namespace UnityEngine
 
 		static MethodInfo Method(Type type, string name, int argCount)
 		{
-			if (methods.TryGetValue((type, name), out var found) && (found == null || found.GetParameters().Length <= argCount))
-				return found;
+			if (methods.TryGetValue((type, name, argCount), out var found)) return found;
 			MethodInfo best = null;
 			for (Type t = type; t != null && best == null; t = t.BaseType)
 			{
@@ -156,7 +153,7 @@ namespace UnityEngine
 					.Where(m => m.Name == name && m.GetParameters().Length <= argCount).ToList();
 				best = candidates.FirstOrDefault(m => m.GetParameters().Length == argCount) ?? candidates.FirstOrDefault();
 			}
-			methods[(type, name)] = best;
+			methods[(type, name, argCount)] = best;
 			return best;
 		}
 

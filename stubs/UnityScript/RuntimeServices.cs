@@ -3,7 +3,6 @@
 // reflection what it names, on fields as well as properties. No registry serves Boo.Lang.
 using System;
 using System.Collections;
-using System.Linq;
 using System.Reflection;
 
 namespace Boo.Lang
@@ -32,8 +31,11 @@ namespace Boo.Lang.Runtime
 			throw new MissingMemberException(target.GetType().Name, name);
 		}
 
-		internal static object Get(object target, string name) =>
-			Member(target, name) is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)Member(target, name)).GetValue(target);
+		internal static object Get(object target, string name)
+		{
+			MemberInfo m = Member(target, name);
+			return m is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)m).GetValue(target);
+		}
 
 		public static object SetProperty(object target, string name, object value)
 		{
