@@ -136,8 +136,8 @@ public static partial class Scenes
 		s.players = multiplayer ? new[] { player1, player2 } : new GameObject[0];
 		s.life = 3;
 		s.maxLife = 5;
-		s.levelIncreaseInterval = 20;
-		s.slowMoActivationPoints = 50;
+		s.levelIncreaseInterval = 5;
+		s.slowMoActivationPoints = 10;
 		s.slowDuration = 5;
 		s.slowPower = 0.2f;
 		s.maxScoreSize = 40;
@@ -174,9 +174,16 @@ public static partial class Scenes
 		scaler.scaleSpeed = 1;
 		Obj("PulseSpawner").AddComponent<Star>().pulse = pulse;
 
-		var enemy = Enemy("Enemy", 80, 40).AddComponent<Enemy>();
-		enemy.moveSpeed = 8;
-		enemy.killScore = 10;
+		// Plain chasers on a ring around the player, as many as the highest kill-streak threshold.
+		var enemies = new System.Collections.Generic.List<MonoBehaviour>();
+		for (int i = 0; i < 20; i++)
+		{
+			float angle = i * System.MathF.PI / 10;
+			var enemy = Enemy("Enemy", 120 * System.MathF.Cos(angle), 70 * System.MathF.Sin(angle)).AddComponent<Enemy>();
+			enemy.moveSpeed = 8;
+			enemy.killScore = 10;
+			enemies.Add(enemy);
+		}
 
 		GameObject e2 = Enemy("Enemy2", -60, 30);
 		var enemy2 = e2.AddComponent<Enemy2>();
@@ -215,7 +222,9 @@ public static partial class Scenes
 			r.pickupManager = pickups;
 		}
 
-		foreach (dynamic e in new MonoBehaviour[] { enemy, enemy2, enemy3 })
+		enemies.Add(enemy2);
+		enemies.Add(enemy3);
+		foreach (dynamic e in enemies)
 		{
 			e.graphics = ((MonoBehaviour)e).transform.Find("Graphics").gameObject;
 			e.deathParticle = Particle("DeathParticle");

@@ -71,9 +71,9 @@ public static partial class Scenes
 	{
 		GameObject g = Obj("Achivements");
 		var a = g.AddComponent<Achivements>();
-		a.rampageKillStreak = 25;
-		a.monsterKillStreak = 50;
-		a.ridiculousKillStreak = 100;
+		a.rampageKillStreak = 5;
+		a.monsterKillStreak = 10;
+		a.ridiculousKillStreak = 20;
 		a.centreOfAttentionTime = 10;
 		a.soProTime = 60;
 		g.AddComponent<SetSteamAchivement>();

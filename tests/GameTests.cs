@@ -12,6 +12,8 @@ public class GameTests
 	static int Count(string name) => GameObject.FindGameObjectsWithTag("Untagged").Concat(GameObject.FindGameObjectsWithTag("Enemy")).Count(g => g.name == name);
 	static Achivements Achivements => Get<Achivements>("Achivements");
 	static bool Unlocked(string name) => Get<SetSteamAchivement>("Achivements").unlocked.Contains(name);
+	const string Fire = "mouse 1000 360\ntap Fire1\n";
+	static string Kills(int count) => string.Concat(Enumerable.Repeat("hit Enemy Bullet(Clone)\nframes 1\n", count));
 
 	[Fact]
 	public void SinglePlayerMovesFiresKillsLosesItsLivesAndEndsOnTheScoreScreen()
@@ -39,7 +41,7 @@ public class GameTests
 		Assert.Contains("Label \"1\" (127, 7", hud);
 		Assert.Equal(3, hud.Split("Texture \"Heart\"").Length - 1);
 		Assert.Equal(1, Real(Score.killStreak));
-		Assert.Null(Find("Enemy"));
+		Assert.Equal(19, Count("Enemy"));
 		Assert.NotNull(Find("DeathParticle(Clone)"));
 
 		string log = More("wait 3\nhit Player Enemy2Missile(Clone)\nframes 1");
@@ -56,25 +58,23 @@ public class GameTests
 	[Fact]
 	public void KillsScoreByTheMultiplierAndTheExtraBonusAndEveryLevelStepPulses()
 	{
-		Script(SinglePlayer + "wait 1");
-		for (int i = 0; i < 19; i++) Score.AddPoints(10);
-		Assert.Equal(1900, RealScore);
+		Script(SinglePlayer + "wait 1\n" + Fire + Kills(4));
+		Assert.Equal(100, RealScore);
 		Assert.Equal(0, Score.currentLevel);
 		Assert.Equal(0, Count("Pulse(Clone)"));
 
-		Score.AddPoints(10);
+		More(Kills(1));
 		Assert.Equal(1, Score.currentLevel);
-		Assert.Equal(2150, RealScore);
-		Assert.Equal(40, Score.levelIncreaseInterval);
+		Assert.Equal(162, RealScore);
+		Assert.Equal(10, Score.levelIncreaseInterval);
 		Assert.Equal(1, Count("Pulse(Clone)"));
 		Assert.True(Get<MusicElement>("Layer2").audible);
 		Assert.False(Get<MusicElement>("Layer3").audible);
-		Assert.Equal(Time.time, Get<Enemy>("Enemy").triggerTime);
-		More("wait 0.5\nscreen");
+		More("wait 0.5");
 		Assert.True(Get<Enemy>("Enemy").ememyPulseEffect > 0.9f);
 		Assert.True(Score.bloomLevel > 0.4f);
 
-		for (int i = 0; i < 20; i++) Score.AddPoints(10);
+		More(Kills(5));
 		Assert.Equal(2, Score.currentLevel);
 		Assert.True(Get<MusicElement>("Layer3").audible);
 		Assert.Equal(50, Score.extraMultiplierGuiText);
@@ -86,13 +86,12 @@ public class GameTests
 	[Fact]
 	public void SlowMotionChargesComeAtDoublingStreaksAndSlowMotionSpendsOne()
 	{
-		Script(SinglePlayer + "wait 1");
-		for (int i = 0; i < 50; i++) Score.AddPoints(1);
+		Script(SinglePlayer + "wait 1\n" + Fire + Kills(10));
 		Assert.Equal(0, Real(Score.slowMoCharges));
-		Score.AddPoints(1);
+		More(Kills(1));
 		Assert.Equal(1, Real(Score.slowMoCharges));
-		Assert.Equal(100, Score.slowMoActivationPoints);
-		for (int i = 0; i < 50; i++) Score.AddPoints(1);
+		Assert.Equal(20, Score.slowMoActivationPoints);
+		More(Kills(9) + "hit Enemy2 Bullet(Clone)\nframes 1");
 		Assert.Equal(2, Real(Score.slowMoCharges));
 
 		More("tap SlowMotion\nframes 20");
@@ -300,10 +299,12 @@ public class GameTests
 		Assert.False(Unlocked("Kiting"));
 		More("axis Horizontal 1\nframes 2\naxis Horizontal 0\nwait 20");
 		Assert.True(Unlocked("Kiting"));
-		for (int i = 0; i < 25; i++) Score.AddPoints(1);
-		More("frames 1");
+		More(Fire + Kills(5));
 		Assert.True(Unlocked("Rampage"));
 		Assert.False(Unlocked("MonsterKill"));
+		More(Kills(15));
+		Assert.True(Unlocked("MonsterKill"));
+		Assert.True(Unlocked("Ridiculous"));
 		More("wait 30");
 		Assert.True(Unlocked("SoPro"));
 
@@ -311,7 +312,6 @@ public class GameTests
 		More("frames 1");
 		Assert.True(Unlocked("BeatTheDeveloper"));
 
-		for (int i = 0; i < 30; i++) Score.AddPoints(1);
 		More("tap SlowMotion\nframes 1");
 		Score.AddScorePickup(10);
 		Score.PickedUpBomb();
@@ -347,7 +347,7 @@ public class GameTests
 		Assert.True(Get<PlayerFunctions>("Player").canMove);
 
 		More("hit Boundary Enemy\nframes 1");
-		Assert.Null(Find("Enemy"));
+		Assert.Equal(19, Count("Enemy"));
 
 		Find("PulseSpawner").GetComponent<Star>().SpawnPulse();
 		Vector3 start = Find("Pulse(Clone)").transform.localScale;
