@@ -136,8 +136,8 @@ public static partial class Scenes
 		s.players = multiplayer ? new[] { player1, player2 } : new GameObject[0];
 		s.life = 3;
 		s.maxLife = 5;
-		s.levelIncreaseInterval = 5;
-		s.slowMoActivationPoints = 10;
+		s.levelIncreaseInterval = 20;
+		s.slowMoActivationPoints = 20;
 		s.slowDuration = 5;
 		s.slowPower = 0.2f;
 		s.maxScoreSize = 40;
@@ -176,9 +176,9 @@ public static partial class Scenes
 
 		// Plain chasers on a ring around the player, as many as the highest kill-streak threshold.
 		var enemies = new System.Collections.Generic.List<MonoBehaviour>();
-		for (int i = 0; i < 20; i++)
+		for (int i = 0; i < 40; i++)
 		{
-			float angle = i * System.MathF.PI / 10;
+			float angle = i * System.MathF.PI / 20;
 			var enemy = Enemy("Enemy", 120 * System.MathF.Cos(angle), 70 * System.MathF.Sin(angle)).AddComponent<Enemy>();
 			enemy.moveSpeed = 8;
 			enemy.killScore = 10;

@@ -71,9 +71,9 @@ public static partial class Scenes
 	{
 		GameObject g = Obj("Achivements");
 		var a = g.AddComponent<Achivements>();
-		a.rampageKillStreak = 5;
-		a.monsterKillStreak = 10;
-		a.ridiculousKillStreak = 20;
+		a.rampageKillStreak = 10;
+		a.monsterKillStreak = 20;
+		a.ridiculousKillStreak = 40;
 		a.centreOfAttentionTime = 10;
 		a.soProTime = 60;
 		g.AddComponent<SetSteamAchivement>();

@@ -41,7 +41,7 @@ public class GameTests
 		Assert.Contains("Label \"1\" (127, 7", hud);
 		Assert.Equal(3, hud.Split("Texture \"Heart\"").Length - 1);
 		Assert.Equal(1, Real(Score.killStreak));
-		Assert.Equal(19, Count("Enemy"));
+		Assert.Equal(39, Count("Enemy"));
 		Assert.NotNull(Find("DeathParticle(Clone)"));
 
 		string log = More("wait 3\nhit Player Enemy2Missile(Clone)\nframes 1");
@@ -58,15 +58,15 @@ public class GameTests
 	[Fact]
 	public void KillsScoreByTheMultiplierAndTheExtraBonusAndEveryLevelStepPulses()
 	{
-		Script(SinglePlayer + "wait 1\n" + Fire + Kills(4));
-		Assert.Equal(100, RealScore);
+		Script(SinglePlayer + "wait 1\n" + Fire + Kills(19));
+		Assert.Equal(1900, RealScore);
 		Assert.Equal(0, Score.currentLevel);
 		Assert.Equal(0, Count("Pulse(Clone)"));
 
 		More(Kills(1));
 		Assert.Equal(1, Score.currentLevel);
-		Assert.Equal(162, RealScore);
-		Assert.Equal(10, Score.levelIncreaseInterval);
+		Assert.Equal(2150, RealScore);
+		Assert.Equal(40, Score.levelIncreaseInterval);
 		Assert.Equal(1, Count("Pulse(Clone)"));
 		Assert.True(Get<MusicElement>("Layer2").audible);
 		Assert.False(Get<MusicElement>("Layer3").audible);
@@ -74,7 +74,7 @@ public class GameTests
 		Assert.True(Get<Enemy>("Enemy").ememyPulseEffect > 0.9f);
 		Assert.True(Score.bloomLevel > 0.4f);
 
-		More(Kills(5));
+		More(Kills(20));
 		Assert.Equal(2, Score.currentLevel);
 		Assert.True(Get<MusicElement>("Layer3").audible);
 		Assert.Equal(50, Score.extraMultiplierGuiText);
@@ -86,12 +86,12 @@ public class GameTests
 	[Fact]
 	public void SlowMotionChargesComeAtDoublingStreaksAndSlowMotionSpendsOne()
 	{
-		Script(SinglePlayer + "wait 1\n" + Fire + Kills(10));
+		Script(SinglePlayer + "wait 1\n" + Fire + Kills(20));
 		Assert.Equal(0, Real(Score.slowMoCharges));
 		More(Kills(1));
 		Assert.Equal(1, Real(Score.slowMoCharges));
-		Assert.Equal(20, Score.slowMoActivationPoints);
-		More(Kills(9) + "hit Enemy2 Bullet(Clone)\nframes 1");
+		Assert.Equal(40, Score.slowMoActivationPoints);
+		More(Kills(19) + "hit Enemy2 Bullet(Clone)\nframes 1");
 		Assert.Equal(2, Real(Score.slowMoCharges));
 
 		More("tap SlowMotion\nframes 20");
@@ -299,10 +299,10 @@ public class GameTests
 		Assert.False(Unlocked("Kiting"));
 		More("axis Horizontal 1\nframes 2\naxis Horizontal 0\nwait 20");
 		Assert.True(Unlocked("Kiting"));
-		More(Fire + Kills(5));
+		More(Fire + Kills(10));
 		Assert.True(Unlocked("Rampage"));
 		Assert.False(Unlocked("MonsterKill"));
-		More(Kills(15));
+		More(Kills(30));
 		Assert.True(Unlocked("MonsterKill"));
 		Assert.True(Unlocked("Ridiculous"));
 		More("wait 30");
@@ -347,7 +347,7 @@ public class GameTests
 		Assert.True(Get<PlayerFunctions>("Player").canMove);
 
 		More("hit Boundary Enemy\nframes 1");
-		Assert.Equal(19, Count("Enemy"));
+		Assert.Equal(39, Count("Enemy"));
 
 		Find("PulseSpawner").GetComponent<Star>().SpawnPulse();
 		Vector3 start = Find("Pulse(Clone)").transform.localScale;
