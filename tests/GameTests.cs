@@ -10,8 +10,6 @@ public class GameTests
 	static long RealScore => Score.score + Score.theKey;
 	static int Real(int stored) => stored + Score.theKey;
 	static int Count(string name) => GameObject.FindGameObjectsWithTag("Untagged").Concat(GameObject.FindGameObjectsWithTag("Enemy")).Count(g => g.name == name);
-	static Achivements Achivements => Get<Achivements>("Achivements");
-	static bool Unlocked(string name) => Get<SetSteamAchivement>("Achivements").unlocked.Contains(name);
 	const string Fire = "mouse 1000 360\ntap Fire1\n";
 	static string Kills(int count) => string.Concat(Enumerable.Repeat("hit Enemy Bullet(Clone)\nframes 1\n", count));
 
@@ -34,7 +32,7 @@ public class GameTests
 		Assert.InRange(Count("Bullet(Clone)"), 7, 9);
 
 		Assert.True(Vector3.Distance(Find("Enemy").transform.position, Find("Player").transform.position) < chase);
-		string hud = More("hit Enemy Bullet(Clone)\nframes 1\nscreen");
+		string hud = More(Kills(1) + "screen");
 		Assert.Equal(10, RealScore);
 		Assert.Contains("Label \"Score:\"", hud);
 		Assert.Contains("Label \"10\" (127, 33", hud);
@@ -44,7 +42,7 @@ public class GameTests
 		Assert.Equal(39, Count("Enemy"));
 		Assert.NotNull(Find("DeathParticle(Clone)"));
 
-		string log = More("wait 3\nhit Player Enemy2Missile(Clone)\nframes 1");
+		More("wait 3\nhit Player Enemy2Missile(Clone)\nframes 1");
 		Assert.Equal(2, Real(Score.life));
 		Assert.Equal(0, Real(Score.killStreak));
 		Assert.Equal("PlayerGetsHit", Get<Animation>("Camera").playing);
@@ -159,7 +157,7 @@ public class GameTests
 		More("collide Player WeaponDrop(Clone)\nframes 1");
 		Assert.Equal(1, Get<PlayerFunctions>("Player").weaponPickups);
 		Assert.Null(Find("WeaponDrop(Clone)"));
-		string log = More("mouse 1000 360\ntap Fire1");
+		string log = More(Fire);
 		Assert.Contains("SendMessage SetWeaponLevel has no receiver!", log);
 	}
 
@@ -245,7 +243,7 @@ public class GameTests
 		Assert.Equal(new Rect(0.01f, 0.25f, 0.48f, 0.48f), Get<Camera>("Camera1").rect);
 		Assert.Equal(75, Get<Camera>("Camera2").orthographicSize);
 
-		More("axis AimX 1\nframes 3\naxis AimX 0\nhit Enemy Bullet(Clone)\nframes 1");
+		More("axis AimX 1\nframes 3\naxis AimX 0\n" + Kills(1));
 		Assert.Equal(10, RealScore);
 		More("tap back\nframes 2\nclick Retry\nframes 3");
 		Assert.Equal(10, Application.loadedLevel);
@@ -267,7 +265,7 @@ public class GameTests
 		Assert.Equal(1, PlayerPrefs.GetInt("singlePlayerKillStreak"));
 		string firstTime = PlayerPrefs.GetString("bestSinglePlayerTime");
 
-		string log = More("click Retry\nframes 3\nwait 5\nmouse 1000 360\ntap Fire1\nhit Enemy Bullet(Clone)\nhit Enemy2 Bullet(Clone)\nhit Enemy3 Player\nframes 1\nwait 2.1" +
+		string log = More("click Retry\nframes 3\nwait 5\n" + Fire + "hit Enemy Bullet(Clone)\nhit Enemy2 Bullet(Clone)\nhit Enemy3 Player\nframes 1\nwait 2.1" +
 			"\nhit Rocket Player\nframes 1\nwait 2.1\nhit Rocket Player\nframes 1\nwait 6.5\nscreen");
 		Assert.Equal(7, Application.loadedLevel);
 		var screen = Get<ScoreScreen>("Main Camera");

@@ -40,4 +40,5 @@ public static class Run
 	public static GameObject Find(string name) => GameObject.Find(name);
 	public static T Get<T>(string name) => Find(name).GetComponent<T>();
 	public static ScoreManager Score => Get<ScoreManager>("ScoreManager2");
+	public static bool Unlocked(string name) => Get<SetSteamAchivement>("Achivements").unlocked.Contains(name);
 }

@@ -24,8 +24,6 @@ public class ServerTests : IDisposable
 
 	string Page(string page) => new HttpClient().GetStringAsync("http://127.0.0.1:" + server.Port + "/scores/" + page).Result;
 
-	static bool Unlocked(string name) => Get<SetSteamAchivement>("Achivements").unlocked.Contains(name);
-
 	[Fact]
 	public void TheScoreIsPostedWithItsHashAndTheOnlineRankIsShown()
 	{

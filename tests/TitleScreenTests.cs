@@ -54,7 +54,7 @@ show MainMenu2");
 		Assert.Contains("currentLevel=3", log);
 		Assert.Contains("selectedKey=Start Game bulletPointRect=(750, 300, 40, 35)", log);
 		Assert.Contains("currentLevel=4", log);
-		Assert.EndsWith("Application quit\n", log.Replace("\r", ""));
+		Assert.EndsWith("Application quit\n", log);
 	}
 
 	[Fact]
@@ -160,7 +160,7 @@ show MainMenu2 editName
 click Main Menu
 frames 2
 show MainMenu2 currentLevel", prefs);
-		Assert.Contains("editName=\n", log.Replace("\r", ""));
+		Assert.Contains("editName=\n", log);
 		Assert.Contains("currentLevel=3", log);
 	}
 
@@ -220,7 +220,7 @@ show Layer3 volume");
 		Assert.Contains("Layer3 (0.0, 0.0, 0.0) volume=0.6", log);
 		Assert.Contains("maxMusicVolume=0.75", log);
 		Assert.Contains("Layer3 (0.0, 0.0, 0.0) volume=0.75", log);
-		Assert.Contains("Layer3 (0.0, 0.0, 0.0) volume=0\n", log.Replace("\r", ""));
+		Assert.Contains("Layer3 (0.0, 0.0, 0.0) volume=0\n", log);
 	}
 
 	[Fact]
