@@ -213,6 +213,7 @@ public static partial class Scenes
 		{
 			GameObject rocket = Solid("Rocket", enemy3.deathRockets);
 			rocket.tag = "Enemy";
+			rocket.transform.localRotation = Quaternion.Euler(0, (i - 1) * 30, 0);
 			rocket.GetComponent<Collider>().enabled = false;
 			rocket.AddComponent<Rigidbody>();
 			var r = rocket.AddComponent<Enemy3Rockets>();

@@ -35,9 +35,8 @@ public class Enemy3Rockets : MonoBehaviour{
 			transform.parent.rigidbody.velocity = transform.forward * moveSpeed;
 			rigidbody.velocity = transform.forward * moveSpeed;
 			yield return new WaitForSeconds(.5f);
-			// The re-aim checks that an object named Player exists, not the chosen target, so in
-			// multiplayer it can be skipped.
-			if (GameObject.Find("Player")!=null) { 
+			// The re-aim checks that the chosen target still exists, in single and multiplayer alike.
+			if (player!=null) { 
 				transform.LookAt(player.transform.position, new Vector3(0,0,90));
 				rigidbody.velocity = transform.forward * moveSpeed;
 			}

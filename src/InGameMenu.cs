@@ -471,7 +471,7 @@ public void Update () {
    Destroy(GameObject.Find("MusicSystem"));
    audio.mute = true;
    bulletPointRect.Set(-100,-100,1,1);
-   Application.LoadLevel("Intro");}
+   PressedGUIButton("nameStartButton",true);}
   }
   else
   if(currentLevel==5){

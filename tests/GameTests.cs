@@ -247,7 +247,11 @@ public class GameTests
 		Assert.Equal(10, RealScore);
 		More("tap back\nframes 2\nclick Retry\nframes 3");
 		Assert.Equal(10, Application.loadedLevel);
-		More("hit Enemy2 Player1\nframes 1\nwait 2.1\nhit Enemy3 Player2\nframes 1\nwait 2.1\nhit Rocket Player1\nframes 1\nwait 6.5");
+		More("hit Enemy2 Player1\nframes 1\nwait 2.1\nhit Enemy3 Player2\nframes 1");
+		Vector3 heading = Find("Rocket").transform.forward;
+		More("wait 0.6");
+		Assert.NotEqual(heading, Find("Rocket").transform.forward);
+		More("wait 1.5\nhit Rocket Player1\nframes 1\nwait 6.5");
 		Assert.Equal(7, Application.loadedLevel);
 		Assert.Equal("Duo", Get<Highscore>("Main Camera").name1);
 		Assert.Equal(Score.score + Score.theKey + "", PlayerPrefs.GetString("multiPlayerScore"));
@@ -340,7 +344,7 @@ public class GameTests
 		More("collide Player Star");
 		Assert.False(Get<PlayerFunctions>("Player").canMove);
 		More("frames 3");
-		Assert.True(Get<Rigidbody>("Player").velocity.y > 0);
+		Assert.True(Get<Rigidbody>("Player").velocity.y < 0);
 		More("wait 0.2");
 		Assert.True(Get<PlayerFunctions>("Player").canMove);
 

@@ -150,6 +150,8 @@ show MainMenu2 currentLevel", prefs);
 		Assert.Contains("editName=AnnE", log);
 		Assert.Contains("currentLevel=5", log);
 		Assert.Equal("AnnE", PlayerPrefs.GetString("Player Name"));
+		Run.Script("load MainMenu\nframes 3\nclick Single player\nframes 2\ntype Bob\nframes 1\ntap ok\nframes 2");
+		Assert.Equal("Bob", PlayerPrefs.GetString("Player Name"));
 
 		log = Run.Script(@"
 load MainMenu
