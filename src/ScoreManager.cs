@@ -404,7 +404,7 @@ public class ScoreManager : MonoBehaviour
             extraMultiplierGuiText += 25;
             StartCoroutine_Auto(SetBloom());
         }
-        if (life + theKey > 1)
+        if (life + theKey > 0)
         {
             // The base award is points times the real multiplier. With 10 points, multiplier 5 and
             // extra multiplier 1.25, that is 50, scaled to 62 because the int cast drops .5.
@@ -414,7 +414,7 @@ public class ScoreManager : MonoBehaviour
             if (!(extraMultiplier + theKey <= 0))
                 scoreToAdd = (int)(scoreToAdd * (extraMultiplier + theKey));
             score += scoreToAdd;
-            finalScore = scoreToAdd + score;
+            finalScore = score + theKey;
             CheckBestScore();
             // Both sides carry the same offset, so comparing the stored values gives the same
             // result as comparing the real ones.
@@ -744,7 +744,7 @@ public class ScoreManager : MonoBehaviour
         int b = 0;
         // The streak milestones map in order to clips 0..6, so killStreakAudioFeedback needs at
         // least seven entries.
-        switch (killStreak)
+        switch (killStreak + theKey)
         {
             case 200:
                 a = true;

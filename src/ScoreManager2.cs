@@ -185,7 +185,7 @@ public class ScoreManager2 : MonoBehaviour
 		score = 0 - theKey;
 		killStreak = 0 - theKey;
 		multiplier = 0 - theKey;
-		life = 0 - theKey;
+		life -= theKey;
 		slowMoCharges = 0 - theKey;
 		seconds = 0 - theKey;
 		minutes = 0 - theKey;
@@ -317,7 +317,7 @@ public class ScoreManager2 : MonoBehaviour
 		if(life + theKey > 1 )
 			{
 		
-				for(seconds=0; seconds < 61; seconds++)
+				for(seconds=0 - theKey; seconds + theKey < 61; seconds++)
 					{
 						if(canCount == true)
 							{
@@ -338,31 +338,31 @@ public class ScoreManager2 : MonoBehaviour
 							
 								if(seconds + theKey < 10)
 								 	{
-										secondsToShow= "0" + seconds;
+										secondsToShow= "0" + (seconds + theKey);
 									}
 								if(seconds + theKey >= 10)
 								 	{
-										secondsToShow= "" + seconds + theKey;
+										secondsToShow= "" + (seconds + theKey);
 									}
 									
 								if(minutes + theKey < 10)
 								 	{
-										minutesToShow="0" + minutes;
+										minutesToShow="0" + (minutes + theKey);
 									}
 									
 								if(minutes + theKey >= 10)
 								 	{
-										minutesToShow= "" + minutes + theKey;
+										minutesToShow= "" + (minutes + theKey);
 									}
 									
 								if(hours + theKey < 10)
 								 	{
-										hoursToShow="0" + hours + theKey;
+										hoursToShow="0" + (hours + theKey);
 									}
 								
 								if(hours + theKey >= 10)
 								 	{
-										hoursToShow= ""+ hours + theKey;
+										hoursToShow= ""+ (hours + theKey);
 									}
 								
 								playTime=hoursToShow  + ":" + minutesToShow + ":" + secondsToShow;
@@ -392,7 +392,7 @@ public class ScoreManager2 : MonoBehaviour
 						weaponPickups++;
 						i = 0;
 						
-						if (life>0)
+						if (life + theKey > 0)
 							{
 								if (isMultiplayer==false)
 									dropLocation = GameObject.Find("Player").transform.position;
@@ -439,13 +439,13 @@ public void Update ()
 		
 		if(currentLevel < 1)	
 			{
-				scoreToAdd = points * multiplier;
+				scoreToAdd = points * (multiplier + theKey);
 				finalScore = scoreToAdd + score;
 			}
 		
 		
 		//SLOW
-		if (killStreak > slowMoActivationPoints)
+		if (killStreak + theKey > slowMoActivationPoints)
 			{
 				// The threshold doubles each time it is passed, e.g. 10, 20, 40, so each further
 				// charge needs twice the streak.
@@ -459,7 +459,7 @@ public void Update ()
 		//handle multiplier
 		
 		
-		if (killStreak == levelIncreaseInterval && currentLevel < 5)
+		if (killStreak + theKey == levelIncreaseInterval && currentLevel < 5)
 			{
 				((Star)GameObject.Find( "PulseSpawner").GetComponent(typeof(Star))).SpawnPulse();
 		
@@ -479,7 +479,7 @@ public void Update ()
 				extraMultiplierGuiText += 25;
 				
 				StartCoroutine(SetBloom());
-				scoreToAdd = (int)(points * extraMultiplier * multiplier);
+				scoreToAdd = (int)(points * extraMultiplier * (multiplier + theKey));
 				finalScore = scoreToAdd + score;
 			}
 
@@ -491,7 +491,7 @@ public void Update ()
 				}
 			else
 				{
-					if(life + theKey > 1 )
+					if(life + theKey > 0 )
 						{
 							long targetScore = score + scoreToAdd;
 							// The step is integer division, so a scoreToAdd below 3 would give a
@@ -506,7 +506,7 @@ public void Update ()
 						}
 				}
 
-		finalScore += scoreToAdd;		
+		finalScore = score + theKey;
 		
 		CheckBestScore();
 		CheckBestKillStreak();
@@ -592,7 +592,7 @@ public void Update ()
 				// level progression back to its start.
 				killStreak = 0 - theKey;
 				multiplier = 0 - theKey;
-				extraMultiplier = 0 - theKey;
+				extraMultiplier = 0;
 				lastLevelIncreaseMoment = 0;
 				levelIncreaseInterval = 20;
 				currentLevel = 0;
@@ -798,6 +798,7 @@ public void Update ()
 									yield return null;
 									GameObject.Find("Player").GetComponent<PlayerFunctions>().moveSpeed=newMoveSpeed;
 								}
+							Time.timeScale=1;
 							GameObject.Find("Player").GetComponent<PlayerFunctions>().moveSpeed=originalMoveSpeed;
 						}
 					
@@ -901,7 +902,7 @@ public void Update ()
 			
 			// Only exact streak values trigger a line, and killStreakAudioFeedback needs at least
 			// seven clips for indexes 0 to 6.
-			switch(killStreak)
+			switch(killStreak + theKey)
 				{
 					case 200:
 					print=true;
@@ -980,9 +981,9 @@ public void CheckBestTime ()
 					{
 						if(hours + theKey >= bestSingleHours)
 							{
-								if(minutes + theKey >= bestSingleMinutes)
+								if(hours + theKey > bestSingleHours || minutes + theKey >= bestSingleMinutes)
 									{
-										if(seconds + theKey > bestSingleSeconds)
+										if(hours + theKey > bestSingleHours || minutes + theKey > bestSingleMinutes || seconds + theKey > bestSingleSeconds)
 											{
 												gotNewTimeRecord=true;
 												if(canCheckRecords==true)
@@ -995,9 +996,9 @@ public void CheckBestTime ()
 					{
 						if(hours + theKey >= bestMultiHours)
 							{
-								if(minutes + theKey >= bestMultiMinutes)
+								if(hours + theKey > bestMultiHours || minutes + theKey >= bestMultiMinutes)
 									{
-										if(seconds + theKey > bestMultiSeconds)
+										if(hours + theKey > bestMultiHours || minutes + theKey > bestMultiMinutes || seconds + theKey > bestMultiSeconds)
 											{
 												gotNewTimeRecord=true;
 												if(canCheckRecords==true)

@@ -83,7 +83,7 @@ public class ScoreScreen : MonoBehaviour
 				PlayerPrefs.SetInt( "multiPlayerKillStreak", scoreManager.highestKillStreak + scoreManager.theKey );
 			if ( scoreManager.gotNewTimeRecord || PlayerPrefs.GetInt( "multiPlayerGamesPlayed" ) == 1 )
 			{
-				PlayerPrefs.SetInt( "multiPlayerSeconds", scoreManager.seconds + scoreManager.theKey );
+				PlayerPrefs.SetInt( "multiPlayerSeconds", scoreManager.seconds + scoreManager.theKey - 1 );
 				PlayerPrefs.SetInt( "multiPlayerMinutes", scoreManager.minutes + scoreManager.theKey );
 				PlayerPrefs.SetInt( "multiPlayerHours", scoreManager.hours + scoreManager.theKey );
 				PlayerPrefs.SetString( "bestMultiPlayerTime", playedTime );
@@ -104,8 +104,8 @@ public class ScoreScreen : MonoBehaviour
 				PlayerPrefs.SetInt( "singlePlayerKillStreak", scoreManager.highestKillStreak + scoreManager.theKey );
 			if ( scoreManager.gotNewTimeRecord || PlayerPrefs.GetInt( "singlePlayerGamesPlayed" ) == 1 )
 			{
-				// Unlike the multiplayer branch, the stored seconds here are one less than seconds
-				// plus the offset.
+				// In both branches the clock's seconds are one past the time it last showed and
+				// checked, so the stored seconds are one less, matching the stored time text.
 				PlayerPrefs.SetInt( "singlePlayerSeconds", scoreManager.seconds + scoreManager.theKey - 1 );
 				PlayerPrefs.SetInt( "singlePlayerMinutes", scoreManager.minutes + scoreManager.theKey );
 				PlayerPrefs.SetInt( "singlePlayerHours", scoreManager.hours + scoreManager.theKey );

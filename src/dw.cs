@@ -298,12 +298,13 @@ public class dw : MonoBehaviour
         // least 1, so the loop below always advances.
         if (this.scoreToAdd < 3) {
             this.score += this.scoreToAdd;
-        } else if (this.life > 1) {
-            // Steps score toward finalScore in thirds of the gain. All steps happen within this
-            // one call, so no count-up is visible on screen.
+        } else if (this.life > 0) {
+            // Steps score toward finalScore in thirds of the gain, then sets it there. All steps
+            // happen within this one call, so no count-up is visible on screen.
             for (long i = this.score; i < this.finalScore; i += this.scoreToAdd / 3) {
                 this.score = i;
             }
+            this.score = this.finalScore;
         }
         // finalScore is raised again after score has caught up, so it runs ahead of score by the
         // latest gain.

@@ -64,6 +64,7 @@ public class GameTests
 		More(Kills(1));
 		Assert.Equal(1, Score.currentLevel);
 		Assert.Equal(2150, RealScore);
+		Assert.Equal(2150, Score.finalScore);
 		Assert.Equal(40, Score.levelIncreaseInterval);
 		Assert.Equal(1, Count("Pulse(Clone)"));
 		Assert.True(Get<MusicElement>("Layer2").audible);
@@ -257,6 +258,7 @@ public class GameTests
 		Assert.Equal(Score.score + Score.theKey + "", PlayerPrefs.GetString("multiPlayerScore"));
 		Assert.Equal("", PlayerPrefs.GetString("singlePlayerScore"));
 		Assert.Equal(1, PlayerPrefs.GetInt("multiPlayerGamesPlayed"));
+		Assert.EndsWith(":0" + PlayerPrefs.GetInt("multiPlayerSeconds"), PlayerPrefs.GetString("bestMultiPlayerTime"));
 	}
 
 	[Fact]
@@ -265,7 +267,7 @@ public class GameTests
 		string prefs = NewPrefs();
 		Script(SinglePlayer + "hit Enemy Player\nframes 1\nwait 2.1\nhit Enemy2 Player\nframes 1\nwait 2.1\nhit Enemy3 Player\nframes 1\nwait 6.5", prefs);
 		Assert.Equal(7, Application.loadedLevel);
-		Assert.Equal("30", PlayerPrefs.GetString("singlePlayerScore"));
+		Assert.Equal("60", PlayerPrefs.GetString("singlePlayerScore"));
 		Assert.Equal(1, PlayerPrefs.GetInt("singlePlayerKillStreak"));
 		string firstTime = PlayerPrefs.GetString("bestSinglePlayerTime");
 
@@ -273,17 +275,17 @@ public class GameTests
 			"\nhit Rocket Player\nframes 1\nwait 2.1\nhit Rocket Player\nframes 1\nwait 6.5\nscreen");
 		Assert.Equal(7, Application.loadedLevel);
 		var screen = Get<ScoreScreen>("Main Camera");
-		Assert.Equal("145", screen.score);
+		Assert.Equal("150", screen.score);
 		Assert.Equal("3", screen.killStreak);
 		Assert.Equal(Score.playTime, screen.playedTime);
 		Assert.Equal(2, PlayerPrefs.GetInt("singlePlayerGamesPlayed"));
-		Assert.Equal("145", PlayerPrefs.GetString("singlePlayerScore"));
+		Assert.Equal("150", PlayerPrefs.GetString("singlePlayerScore"));
 		Assert.Equal(3, PlayerPrefs.GetInt("singlePlayerKillStreak"));
 		Assert.NotEqual(firstTime, PlayerPrefs.GetString("bestSinglePlayerTime"));
 		Assert.Contains("Label \"Improved Score!\"", log);
 		Assert.Contains("Label \"Improved KillStreak!\"", log);
 		Assert.Contains("Label \"Improved Time!\"", log);
-		Assert.Contains("Label \"145\"", log);
+		Assert.Contains("Label \"150\"", log);
 		More("wait 3");
 		Assert.True(Get<BloomAndLensFlares>("Main Camera").enabled);
 		Assert.True(Get<BloomAndLensFlares>("Main Camera").lensflareIntensity > 2);

@@ -18,9 +18,9 @@ public class ServerTests : IDisposable
 		serverPort = 9;
 	}
 
-	// The first way scores 50, the second 30.
+	// The first way scores 60, the second 40.
 	const string DieHigh = "hit Enemy3 Player\nframes 1\nwait 2.1\nhit Enemy2 Player\nframes 1\nwait 2.1\nhit Enemy Player\nframes 1\nwait 7\n";
-	const string DieLow = "hit Enemy Player\nframes 1\nwait 2.1\nhit Enemy2 Player\nframes 1\nwait 2.1\nhit Enemy3 Player\nframes 1\nwait 7\n";
+	const string DieLow = "hit Enemy Player\nframes 1\nwait 2.1\nhit Enemy2 Player\nframes 1\nwait 2.1\nhit Enemy Player\nframes 1\nwait 7\n";
 
 	string Page(string page) => new HttpClient().GetStringAsync("http://127.0.0.1:" + server.Port + "/scores/" + page).Result;
 
@@ -29,7 +29,7 @@ public class ServerTests : IDisposable
 	{
 		string log = Script(SinglePlayer + DieHigh + "screen");
 		Assert.Equal("Ann", Page("displayName.php"));
-		Assert.StartsWith("50\t1\t", Page("display.php"));
+		Assert.StartsWith("60\t1\t", Page("display.php"));
 		Assert.Equal("1", Get<ScoreScreen>("Main Camera").rank);
 		Assert.Contains("Label \"1\" (707, 467, 133, 40)", log);
 		Assert.Equal("", Page("displayName-team.php"));
