@@ -36,8 +36,15 @@ public class Achivements : MonoBehaviour {
 	public float centreOfAttentionTime = 0;
 	public bool canGetSoPro;
 	public float soProTime;
+	float centreOfAttentionStart, soProStart;
 	public PlayerFunctions playerFunctions;
 	public SetSteamAchivement steamScript;
+
+	// Keeps the inspector times, so each single-player run starts its timers afresh.
+	void Awake(){
+		centreOfAttentionStart = centreOfAttentionTime;
+		soProStart = soProTime;
+	}
 
 	public virtual void SetVars(){
 		steamScript = GetComponent(typeof(SetSteamAchivement)) as SetSteamAchivement;
@@ -68,6 +75,8 @@ public class Achivements : MonoBehaviour {
 			canCheckKiting = true;
 			canGetCOT = true;
 			canGetSoPro = true;
+			centreOfAttentionTime = centreOfAttentionStart;
+			soProTime = soProStart;
 			canCheckDevScore = true;
 			playerStartPosition = player.position;
 			playerFunctions = player.gameObject.GetComponent(typeof(PlayerFunctions)) as PlayerFunctions;

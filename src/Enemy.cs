@@ -24,6 +24,7 @@ public class Enemy : MonoBehaviour{
 	public bool affectedByPulse;
 	public bool isMultiplayer;
 	public GameObject pickupManager;
+	public bool died = false;
 	
 	/// <summary>
 	/// Only when the score manager's showLife is above zero does the enemy detach, pick a target
@@ -85,6 +86,8 @@ public class Enemy : MonoBehaviour{
 	/// Pickups spawn only inside the box of x from -150 to 170 and y from -100 to 85.
 	/// </summary>
 	public virtual void Die() {
+		if (died == true) return;
+		died = true;
 		gui.AddPoints(killScore);
 		Instantiate(deathParticle, transform.position, transform.rotation);
 		if (transform.position.x < 170 && transform.position.x > -150 && transform.position.y < 85 && transform.position.y > -100 ) {  

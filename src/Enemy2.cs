@@ -17,6 +17,7 @@ public class Enemy2 : MonoBehaviour{
 	public GameObject graphics;
 	public GameObject missile;
 	public GameObject pickupManager;
+	public bool died = false;
 	public int damagePoints;
 	public int killScore;
 	private int pulseMultiplier = 1;
@@ -130,10 +131,12 @@ public class Enemy2 : MonoBehaviour{
 	}
 
 	/// <summary>
-	/// Awards points and spawns effects on each call; there is no guard against a second trigger in
-	/// the same frame.
+	/// Awards points and spawns effects once; the died flag stops a second trigger in the same
+	/// frame.
 	/// </summary>
 	public virtual void Die() {
+		if (died == true) return;
+		died = true;
 		gui.AddPoints(killScore);
 		Instantiate(deathParticle, transform.position, transform.rotation);
 		if (transform.position.x < 170 && transform.position.x > -150 && transform.position.y < 85 && transform.position.y > -100 ) {

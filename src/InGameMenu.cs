@@ -164,9 +164,8 @@ public void Start () {
  soundfxVolume=0.5f;
  }
  
- // A stored 0 is read as "never set", so layout 0 cannot persist across sessions and is reset to 2
- // here.
- if(PlayerPrefs.GetInt("multiPlayerCameraSetting")==0)
+ // A layout that was never stored starts as 2.
+ if(!PlayerPrefs.HasKey("multiPlayerCameraSetting"))
   PlayerPrefs.SetInt("multiPlayerCameraSetting",2);
  
  playerName = PlayerPrefs.GetString("Player Name");
@@ -398,7 +397,7 @@ public void Update () {
       mouseRect.y=mouseRect.y+y;
 
   
-     if(playSound)
+     if(playSound && !audio.isPlaying)
      audio.Play();
      
  

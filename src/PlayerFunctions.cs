@@ -209,7 +209,7 @@ public class PlayerFunctions : MonoBehaviour
 				}
 			}
 			// Releasing the mouse button toggles the looping sound off.
-			if (Input.GetButtonUp((string)"Fire1") && !usingController)
+			if (Input.GetButtonUp((string)"Fire1") && !usingController && playAudio)
 			{
 				StartCoroutine(ShootAudio());
 			}
@@ -217,7 +217,8 @@ public class PlayerFunctions : MonoBehaviour
 			// to the mouse.
 			if (Input.GetAxis((string)"AimX") == 0 && Input.GetAxis((string)"AimY") == 0 && usingController)
 			{
-				StartCoroutine(ShootAudio());
+				if (playAudio)
+					StartCoroutine(ShootAudio());
 				usingController = false;
 			}
 			if (canMove)
@@ -283,10 +284,9 @@ public class PlayerFunctions : MonoBehaviour
 					velocity.y = velocity.y / 1.2f;
 					GetComponent<Rigidbody>().velocity = velocity;
 				}
-				else
+				if (horizontal == 0 && vertical == 0)
 				{
-					// Only the vertical branch clears emit, so emit stays true after moving
-					// vertically and is false after moving horizontally only.
+					// emit is cleared once neither axis has input.
 					emit = false;
 				}
 				// Input is already scaled by moveSpeed and deltaTime; the factor 1000 turns it
@@ -321,7 +321,7 @@ public class PlayerFunctions : MonoBehaviour
 						}
 					}
 				}
-				if (Input.GetButtonUp((string)"Fire1") && !usingController)
+				if (Input.GetButtonUp((string)"Fire1") && !usingController && playAudio)
 				{
 					StartCoroutine(ShootAudio());
 				}
@@ -471,7 +471,8 @@ public class PlayerFunctions : MonoBehaviour
 				// released during knockback.
 				if (Input.GetAxis((string)"AimXp1MC") == 0 && Input.GetAxis((string)"AimYp1MC") == 0 && usingControllerMP)
 				{
-					StartCoroutine(ShootAudio());
+					if (playAudio)
+						StartCoroutine(ShootAudio());
 					usingControllerMP = false;
 				}
 			}
@@ -559,7 +560,8 @@ public class PlayerFunctions : MonoBehaviour
 				}
 				if (Input.GetAxis((string)"AimX") == 0 && Input.GetAxis((string)"AimY") == 0 && usingController)
 				{
-					StartCoroutine(ShootAudio());
+					if (playAudio)
+						StartCoroutine(ShootAudio());
 					usingController = false;
 				}
 			}

@@ -240,7 +240,7 @@ public class dg : MonoBehaviour
                     temp6.y = tmp6;
                     rigidbody.velocity = temp6;
                 }
-                else emit = false;
+                if (horizontal == 0 && vertical == 0) emit = false;
                 // Force is applied after the clamp, so velocity can rise above maxSpeed within a
                 // frame and is clamped again on the next.
                 rigidbody.AddForce(new Vector3(horizontal * 1000, 0, 0));
@@ -327,7 +327,7 @@ public class dg : MonoBehaviour
                         temp12.y = tmp12;
                         rigidbody.velocity = temp12;
                     }
-                    else emit = false;
+                    if (horizontal == 0 && vertical == 0) emit = false;
                     rigidbody.AddForce(new Vector3(horizontal * 1000, 0, 0));
                     rigidbody.AddForce(new Vector3(0, vertical * 1000, 0));
                 }
@@ -389,7 +389,7 @@ public class dg : MonoBehaviour
                     temp18.y = tmp18;
                     rigidbody.velocity = temp18;
                 }
-                else emit = false;
+                if (horizontal == 0 && vertical == 0) emit = false;
                 rigidbody.AddForce(new Vector3(horizontal * 1000, 0, 0));
                 rigidbody.AddForce(new Vector3(0, vertical * 1000, 0));
             }
@@ -476,7 +476,7 @@ public class dg : MonoBehaviour
                     temp24.y = tmp24;
                     rigidbody.velocity = temp24;
                 }
-                else emit = false;
+                if (horizontal == 0 && vertical == 0) emit = false;
                 rigidbody.AddForce(new Vector3(horizontal * 1000, 0, 0));
                 rigidbody.AddForce(new Vector3(0, vertical * 1000, 0));
             }

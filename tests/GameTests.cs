@@ -323,6 +323,11 @@ public class GameTests
 		Assert.False(Unlocked("JackOfAllTrades"));
 		Score.PickedUpWeapon();
 		Assert.True(Unlocked("JackOfAllTrades"));
+
+		Get<SetSteamAchivement>("Achivements").unlocked.Clear();
+		More("tap back\nframes 2\nclick Retry\nframes 3");
+		Assert.False(Unlocked("CentreOfAttention"));
+		Assert.False(Unlocked("SoPro"));
 	}
 
 	[Fact]
