@@ -506,7 +506,7 @@ public void Update ()
 						}
 				}
 
-		finalScore = score + theKey;
+		finalScore += scoreToAdd;		
 		
 		CheckBestScore();
 		CheckBestKillStreak();
