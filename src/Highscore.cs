@@ -94,18 +94,18 @@ public class Highscore : MonoBehaviour
     }
 
 
-    public IEnumerator postScore(object name, object score, object multiplier, object time) {
+    public IEnumerator postScore(string name, string score, string multiplier, string time) {
 
         Debug.Log("Sending :" + name + "/" + score + "/"+ multiplier + "/" + time);
         Debug.Log("Sending highscore information");
-        string hash = Md5.Md5Sum((string)name + score + multiplier + time + secretKey);
-        object highscore_url = (((addScoreUrl + "name=" + WWW.EscapeURL((string)name)) + "&score=" + score) + "&multiplier=" + multiplier + "&time=" + time) + "&hash=" + hash;
-        WWW hs_post = new WWW((string)highscore_url);
+        string hash = Md5.Md5Sum(name + score + multiplier + time + secretKey);
+        string highscore_url = (((addScoreUrl + "name=" + WWW.EscapeURL(name)) + "&score=" + score) + "&multiplier=" + multiplier + "&time=" + time) + "&hash=" + hash;
+        WWW hs_post = new WWW(highscore_url);
         yield return hs_post;
         Debug.Log("Information send and accepted, request downloading highscore list");
 
         if (hs_post.error != null && !string.IsNullOrEmpty(hs_post.error))
-            MonoBehaviour.print((object)("There was an error posting the high score: " + hs_post.error));
+            MonoBehaviour.print("There was an error posting the high score: " + hs_post.error);
 
         StartCoroutine(GetTop10());
     }
@@ -120,7 +120,7 @@ public class Highscore : MonoBehaviour
 
 
         if (hs_get.error != null && !string.IsNullOrEmpty(hs_get.error))
-            MonoBehaviour.print((object)("There was an error getting the highscore list: " + hs_get.error));
+            MonoBehaviour.print("There was an error getting the highscore list: " + hs_get.error);
 
         else
             Debug.Log("Score displayed");
@@ -141,7 +141,7 @@ public class Highscore : MonoBehaviour
 
 
         if (hs_get.error != null && !string.IsNullOrEmpty(hs_get.error))
-            MonoBehaviour.print((object)("There was an error getting the highscore name list: " + hs_get.error));
+            MonoBehaviour.print("There was an error getting the highscore name list: " + hs_get.error);
 
         else
             Debug.Log("Names displayed");
@@ -156,7 +156,7 @@ public class Highscore : MonoBehaviour
         Debug.Log("Download finished, passing rank");
 
         if (hs_get.error != null && !string.IsNullOrEmpty(hs_get.error))
-            MonoBehaviour.print((object)("There was an error getting the rank: " + hs_get.error));
+            MonoBehaviour.print("There was an error getting the rank: " + hs_get.error);
 
         else {
             Debug.Log("Rank displayed");

@@ -8,10 +8,10 @@ public class HowToPlayMusicUnique : MonoBehaviour
   
 	public IEnumerator OnLevelWasLoaded()
     {
-        UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)this.transform.gameObject);
+        UnityEngine.Object.DontDestroyOnLoad(this.transform.gameObject);
         if (this.transform.name == "HowToPlayMusic2")
-            UnityEngine.Object.Destroy((UnityEngine.Object)GameObject.Find("HowToPlayMusic"));
-        yield return (object)null;
+            UnityEngine.Object.Destroy(GameObject.Find("HowToPlayMusic"));
+        yield return null;
         this.transform.name = "HowToPlayMusic2";
     }
 }

@@ -8,16 +8,16 @@ using UnityScript.Lang;
 [Serializable]
 public class MusicSystemTest : MonoBehaviour
 {
-	public bool track1 = default(bool);
-	public bool track2 = default(bool);
-	public bool track3 = default(bool);
-	public bool track4 = default(bool);
-	public bool track5 = default(bool);
-	public Component musicTrack1 = default(Component);
-	public Component musicTrack2 = default(Component);
-	public Component musicTrack3 = default(Component);
-	public Component musicTrack4 = default(Component);
-	public Component musicTrack5 = default(Component);
+	public bool track1;
+	public bool track2;
+	public bool track3;
+	public bool track4;
+	public bool track5;
+	public Component musicTrack1;
+	public Component musicTrack2;
+	public Component musicTrack3;
+	public Component musicTrack4;
+	public Component musicTrack5;
 	/// <summary>
 	/// All five default to the same spot, so the toggles overlap until each is moved in the
 	/// inspector.
@@ -42,7 +42,7 @@ public class MusicSystemTest : MonoBehaviour
 	{
 		// Lays the GUI out on a 1280x720 virtual canvas, so on a 1920x1080 screen every Rect is
 		// scaled by 1.5.
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(((float)(Screen.width)) / 1280f, ((float)(Screen.height)) / 720f, 1f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 1280f, Screen.height / 720f, 1f));
 		bool t1 = GUI.Toggle(new Rect(location1), track1, "Audio Layer 1");
 		bool t2 = GUI.Toggle(new Rect(location2), track2, "Audio Layer 2");
 		bool t3 = GUI.Toggle(new Rect(location3), track3, "Audio Layer 3");

@@ -10,9 +10,9 @@ using UnityScript.Lang;
 public class News : MonoBehaviour
 {
 	private string newsURL = "http://www.game-site.example/scores/news.php";
-	public string currentServerNews = default(string);
-	public string news = default(string);
-	public GUIStyle customGuiSkin = default(GUIStyle);
+	public string currentServerNews;
+	public string news;
+	public GUIStyle customGuiSkin;
 	public Rect newsLocation = new Rect(0f, 0f, 0f, 0f);
 	public string test = "New version available at www.game-site.example.";
 	public string test2 = "New version available at www.game-site.example.";
@@ -44,7 +44,7 @@ public class News : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(((float)(Screen.width)) / 1280f, ((float)(Screen.height)) / 720f, 1f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 1280f, Screen.height / 720f, 1f));
 		GUI.Label(new Rect(newsLocation), news, customGuiSkin);
 	}
 }

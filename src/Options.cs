@@ -8,7 +8,7 @@ using UnityScript.Lang;
 [Serializable]
 public class Options : MonoBehaviour
 {
-	public GUISkin guiSkin = default(GUISkin);
+	public GUISkin guiSkin;
 	public Rect musicVolumeRect = new Rect(2f, 850f, 50f, 20f);
 	public Rect soundfxVolumeRect = new Rect(2f, 850f, 50f, 20f);
 	public Rect back = new Rect(2f, 850f, 50f, 20f);
@@ -16,13 +16,13 @@ public class Options : MonoBehaviour
 	public Rect soundfxValue = new Rect(2f, 850f, 50f, 20f);
 	public Rect musicOption = new Rect(2f, 850f, 50f, 20f);
 	public Rect soundfxOption = new Rect(2f, 850f, 50f, 20f);
-	public Component music = default(Component);
-	public float musicVolume = default(float);
-	public float soundfxVolume = default(float);
-	public bool showOptions = default(bool);
+	public Component music;
+	public float musicVolume;
+	public float soundfxVolume;
+	public bool showOptions;
 	public virtual void Start()
 	{
-		music = (Component)(GameObject.Find("Music").GetComponent("Music"));
+		music = GameObject.Find("Music").GetComponent("Music");
 	}
 	
 	public virtual void OnGUI()
@@ -33,7 +33,7 @@ public class Options : MonoBehaviour
 			// one pass late.
 			RuntimeServices.SetProperty(music, "maxMusicVolume", musicVolume);
 			GUI.skin = guiSkin;
-			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(((float)(Screen.width)) / 1280f, ((float)(Screen.height)) / 720f, 1f));
+			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 1280f, Screen.height / 720f, 1f));
 			GUI.Label(new Rect(musicOption), "Music Volume:");
 			// The slider range is clamped to 0..1; the label beside it rounds to one decimal, so
 			// 0.46 shows as 0.5.

@@ -8,10 +8,10 @@ using UnityScript.Lang;
 public class PickupManager : MonoBehaviour
 {
 	public int maxExplosionPickups = 2;
-	public GameObject scorePickup = default(GameObject);
-	public GameObject explosionPickup = default(GameObject);
-	public GameObject lifePickup = default(GameObject);
-	public int pickupPlaceValue = default(int);
+	public GameObject scorePickup;
+	public GameObject explosionPickup;
+	public GameObject lifePickup;
+	public int pickupPlaceValue;
 	private int scorePickupTreshhold = 10;
 	private int explosionPickupValue = 11;
 	private int lifePickupValue = 12;

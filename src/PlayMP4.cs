@@ -9,7 +9,7 @@ using UnityScript.Lang;
 [Serializable]
 public class PlayMP4 : MonoBehaviour
 {
-	public MovieTexture movieTexture = default(MovieTexture);
+	public MovieTexture movieTexture;
 	public virtual IEnumerator Start()
 	{
 		// Waits one second before assigning and starting the movie.

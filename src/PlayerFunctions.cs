@@ -113,12 +113,12 @@ public class PlayerFunctions : MonoBehaviour
 		playerZ = transform.position.z;
 		bodyParticle = GameObject.Find("Body").GetComponent("ParticleSystem");
 		// Precondition: weapons must hold at least one prefab or this throws.
-		weapon = ((GameObject)weapons[0]);
+		weapon = weapons[0];
 		yield return null;
 		this.ScoreManager = GameObject.Find("ScoreManager2").GetComponent("ScoreManager");
 		// In single player the shared scene camera gives the depth; in split screen each player
 		// uses its own child camera.
-		if (RuntimeServices.EqualityOperator((object)UnityRuntimeServices.GetProperty((object)this.ScoreManager, "isMultiplayer"), (object)false))
+		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(this.ScoreManager, "isMultiplayer"), false))
 		{
 			cameraZ = GameObject.Find("Camera").transform.position.z;
 		}
@@ -144,36 +144,36 @@ public class PlayerFunctions : MonoBehaviour
 		}
 		// Accepts either a button release or a trigger axis past half travel, which covers
 		// keyboard and gamepad.
-		if (Input.GetButtonUp((string)"SlowMotion") || !(Input.GetAxis((string)"SlowMotion") <= 0.5f))
+		if (Input.GetButtonUp("SlowMotion") || !(Input.GetAxis("SlowMotion") <= 0.5f))
 		{
 			// Slow motion needs the cooldown spent, a positive sum of charges and the key value,
 			// and a running game (timeScale above 0, so not while paused).
-			if (!(pulseTimeStart > 0) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator((string)"op_GreaterThan", (object)RuntimeServices.InvokeBinaryOperator((string)"op_Addition", (object)UnityRuntimeServices.GetProperty(this.ScoreManager, (string)"slowMoCharges"), (object)UnityRuntimeServices.GetProperty(this.ScoreManager, (string)"theKey")), (object)0)) && !(Time.timeScale <= 0))
+			if (!(pulseTimeStart > 0) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(this.ScoreManager, "slowMoCharges"), UnityRuntimeServices.GetProperty(this.ScoreManager, "theKey")), 0)) && !(Time.timeScale <= 0))
 			{
-				UnityRuntimeServices.Invoke(this.ScoreManager, (string)"SlowMoPulse", new object[0], typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(this.ScoreManager, "SlowMoPulse", new object[0], typeof(MonoBehaviour));
 			}
 		}
 		Vector3 velocity;
 		if (!isMultiplayer)
 		{
 			mousePos = Input.mousePosition;
-			if (Input.GetAxis((string)"AimX") != 0 || Input.GetAxis((string)"AimY") != 0)
+			if (Input.GetAxis("AimX") != 0 || Input.GetAxis("AimY") != 0)
 			{
 				usingController = true;
 				if (mayShoot && !(Time.time <= reloadTime))
 				{
 					// Normalizing keeps the aim point one unit from the player whatever the stick
 					// deflection, e.g. (0.3, 0.4) becomes (0.6, 0.8).
-					normal = new Vector3(Input.GetAxis((string)"AimX"), Input.GetAxis((string)"AimY"), 0);
+					normal = new Vector3(Input.GetAxis("AimX"), Input.GetAxis("AimY"), 0);
 					normal.Normalize();
 					endPoint = (transform.position + normal);
-					bullet = ((GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)weapon, transform.position, Quaternion.identity));
+					bullet = (GameObject)UnityEngine.Object.Instantiate(weapon, transform.position, Quaternion.identity);
 					// Vector3.left as the up vector fixes the roll of a bullet facing along the XY
 					// plane.
 					bullet.transform.LookAt(endPoint, Vector3.left);
 					if (weaponPickups > 0)
 					{
-						bullet.BroadcastMessage((string)"SetWeaponLevel", (object)weaponPickups);
+						bullet.BroadcastMessage("SetWeaponLevel", weaponPickups);
 					}
 					// Example: fireSpeed 0.2 and Time.time 10 block the next shot until just after
 					// 10.2.
@@ -186,7 +186,7 @@ public class PlayerFunctions : MonoBehaviour
 					}
 				}
 			}
-			if (Input.GetButton((string)"Fire1"))
+			if (Input.GetButton("Fire1"))
 			{
 				usingController = false;
 				if (mayShoot && !(Time.time <= reloadTime))
@@ -195,11 +195,11 @@ public class PlayerFunctions : MonoBehaviour
 					// the camera's makes the aim point land in the player's plane.
 					mousePos.z = (playerZ - cameraZ);
 					shootDirection = Camera.main.ScreenToWorldPoint(mousePos);
-					shot = ((GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)weapon, transform.position, Quaternion.identity));
+					shot = (GameObject)UnityEngine.Object.Instantiate(weapon, transform.position, Quaternion.identity);
 					shot.transform.LookAt(shootDirection);
 					if (weaponPickups > 0)
 					{
-						shot.BroadcastMessage((string)"SetWeaponLevel", (object)weaponPickups);
+						shot.BroadcastMessage("SetWeaponLevel", weaponPickups);
 					}
 					reloadTime = Time.time + fireSpeed;
 					if (!playAudio)
@@ -209,13 +209,13 @@ public class PlayerFunctions : MonoBehaviour
 				}
 			}
 			// Releasing the mouse button toggles the looping sound off.
-			if (Input.GetButtonUp((string)"Fire1") && !usingController && playAudio)
+			if (Input.GetButtonUp("Fire1") && !usingController && playAudio)
 			{
 				StartCoroutine(ShootAudio());
 			}
 			// Once the stick returns to centre, the toggle stops the sound and hands aiming back
 			// to the mouse.
-			if (Input.GetAxis((string)"AimX") == 0 && Input.GetAxis((string)"AimY") == 0 && usingController)
+			if (Input.GetAxis("AimX") == 0 && Input.GetAxis("AimY") == 0 && usingController)
 			{
 				if (playAudio)
 					StartCoroutine(ShootAudio());
@@ -225,18 +225,18 @@ public class PlayerFunctions : MonoBehaviour
 			{
 				// The p1 axes are read first; any non-zero Vertical/Horizontal input below
 				// replaces them.
-				vertical = Input.GetAxis((string)"Verticalp1") * moveSpeed;
-				horizontal = Input.GetAxis((string)"Horizontalp1") * moveSpeed;
+				vertical = Input.GetAxis("Verticalp1") * moveSpeed;
+				horizontal = Input.GetAxis("Horizontalp1") * moveSpeed;
 				vertical *= Time.deltaTime;
 				horizontal *= Time.deltaTime;
-				if (Input.GetAxis((string)"Vertical") != 0 || Input.GetAxis((string)"Horizontal") != 0)
+				if (Input.GetAxis("Vertical") != 0 || Input.GetAxis("Horizontal") != 0)
 				{
-					vertical = Input.GetAxis((string)"Vertical") * moveSpeed;
-					horizontal = Input.GetAxis((string)"Horizontal") * moveSpeed;
+					vertical = Input.GetAxis("Vertical") * moveSpeed;
+					horizontal = Input.GetAxis("Horizontal") * moveSpeed;
 					vertical *= Time.deltaTime;
 					horizontal *= Time.deltaTime;
 				}
-				if (Input.GetAxis((string)"Horizontal") != 0 || Input.GetAxis((string)"Horizontalp1") != 0)
+				if (Input.GetAxis("Horizontal") != 0 || Input.GetAxis("Horizontalp1") != 0)
 				{
 					emit = true;
 					// The cap only applies on axes with input, so knockback on an idle axis is
@@ -254,7 +254,7 @@ public class PlayerFunctions : MonoBehaviour
 						GetComponent<Rigidbody>().velocity = velocity;
 					}
 				}
-				if (Input.GetAxis((string)"Vertical") != 0 || Input.GetAxis((string)"Verticalp1") != 0)
+				if (Input.GetAxis("Vertical") != 0 || Input.GetAxis("Verticalp1") != 0)
 				{
 					emit = true;
 					if (!(GetComponent<Rigidbody>().velocity.y <= maxSpeed))
@@ -300,7 +300,7 @@ public class PlayerFunctions : MonoBehaviour
 			if (isPlayer1)
 			{
 				mousePos = Input.mousePosition;
-				if (Input.GetButton((string)"Fire1"))
+				if (Input.GetButton("Fire1"))
 				{
 					usingController = false;
 					if (mayShoot && !(Time.time <= reloadTime))
@@ -308,11 +308,11 @@ public class PlayerFunctions : MonoBehaviour
 						mousePos.z = (playerZ - cameraZ);
 						// Player 1 aims through its own split-screen camera, not Camera.main.
 						shootDirection = ((Camera)GameObject.Find("Camera1").GetComponent(typeof(Camera))).ScreenToWorldPoint(mousePos);
-						shot = ((GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)weapon, transform.position, Quaternion.identity));
+						shot = (GameObject)UnityEngine.Object.Instantiate(weapon, transform.position, Quaternion.identity);
 						shot.transform.LookAt(shootDirection);
 						if (weaponPickups > 0)
 						{
-							shot.BroadcastMessage((string)"SetWeaponLevel", (object)weaponPickups);
+							shot.BroadcastMessage("SetWeaponLevel", weaponPickups);
 						}
 						reloadTime = Time.time + fireSpeed;
 						if (!playAudio)
@@ -321,7 +321,7 @@ public class PlayerFunctions : MonoBehaviour
 						}
 					}
 				}
-				if (Input.GetButtonUp((string)"Fire1") && !usingController && playAudio)
+				if (Input.GetButtonUp("Fire1") && !usingController && playAudio)
 				{
 					StartCoroutine(ShootAudio());
 				}
@@ -329,13 +329,13 @@ public class PlayerFunctions : MonoBehaviour
 				{
 					// Keyboard movement applies only while the MC gamepad sticks are centred; any
 					// stick input takes over instead.
-					if (Input.GetAxis((string)"Verticalp1MC") == 0 && Input.GetAxis((string)"Horizontalp1MC") == 0)
+					if (Input.GetAxis("Verticalp1MC") == 0 && Input.GetAxis("Horizontalp1MC") == 0)
 					{
-						vertical = Input.GetAxis((string)"Vertical") * moveSpeed;
-						horizontal = Input.GetAxis((string)"Horizontal") * moveSpeed;
+						vertical = Input.GetAxis("Vertical") * moveSpeed;
+						horizontal = Input.GetAxis("Horizontal") * moveSpeed;
 						vertical *= Time.deltaTime;
 						horizontal *= Time.deltaTime;
-						if (Input.GetAxis((string)"Horizontal") != 0)
+						if (Input.GetAxis("Horizontal") != 0)
 						{
 							emit = true;
 							if (!(GetComponent<Rigidbody>().velocity.x <= maxSpeed))
@@ -351,7 +351,7 @@ public class PlayerFunctions : MonoBehaviour
 								GetComponent<Rigidbody>().velocity = velocity;
 							}
 						}
-						if (Input.GetAxis((string)"Vertical") != 0)
+						if (Input.GetAxis("Vertical") != 0)
 						{
 							emit = true;
 							if (!(GetComponent<Rigidbody>().velocity.y <= maxSpeed))
@@ -386,13 +386,13 @@ public class PlayerFunctions : MonoBehaviour
 						GetComponent<Rigidbody>().AddForce(new Vector3(horizontal * 1000, 0, 0));
 						GetComponent<Rigidbody>().AddForce(new Vector3(0, vertical * 1000, 0));
 					}
-					if (Input.GetAxis((string)"Verticalp1MC") != 0 || Input.GetAxis((string)"Horizontalp1MC") != 0)
+					if (Input.GetAxis("Verticalp1MC") != 0 || Input.GetAxis("Horizontalp1MC") != 0)
 					{
-						vertical = Input.GetAxis((string)"Verticalp1MC") * moveSpeed;
-						horizontal = Input.GetAxis((string)"Horizontalp1MC") * moveSpeed;
+						vertical = Input.GetAxis("Verticalp1MC") * moveSpeed;
+						horizontal = Input.GetAxis("Horizontalp1MC") * moveSpeed;
 						vertical *= Time.deltaTime;
 						horizontal *= Time.deltaTime;
-						if (Input.GetAxis((string)"Horizontalp1MC") != 0)
+						if (Input.GetAxis("Horizontalp1MC") != 0)
 						{
 							emit = true;
 							if (!(GetComponent<Rigidbody>().velocity.x <= maxSpeed))
@@ -408,7 +408,7 @@ public class PlayerFunctions : MonoBehaviour
 								GetComponent<Rigidbody>().velocity = velocity;
 							}
 						}
-						if (Input.GetAxis((string)"Verticalp1MC") != 0)
+						if (Input.GetAxis("Verticalp1MC") != 0)
 						{
 							emit = true;
 							if (!(GetComponent<Rigidbody>().velocity.y <= maxSpeed))
@@ -445,19 +445,19 @@ public class PlayerFunctions : MonoBehaviour
 					}
 					// Player 1's gamepad aim uses a separate usingControllerMP flag, so releasing
 					// it does not affect mouse fire state.
-					if (Input.GetAxis((string)"AimXp1MC") != 0 || Input.GetAxis((string)"AimYp1MC") != 0)
+					if (Input.GetAxis("AimXp1MC") != 0 || Input.GetAxis("AimYp1MC") != 0)
 					{
 						usingControllerMP = true;
 						if (mayShoot && !(Time.time <= reloadTime))
 						{
-							normal = new Vector3(Input.GetAxis((string)"AimXp1MC"), Input.GetAxis((string)"AimYp1MC"), 0);
+							normal = new Vector3(Input.GetAxis("AimXp1MC"), Input.GetAxis("AimYp1MC"), 0);
 							normal.Normalize();
 							endPoint = (transform.position + normal);
-							bullet = ((GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)weapon, transform.position, Quaternion.identity));
+							bullet = (GameObject)UnityEngine.Object.Instantiate(weapon, transform.position, Quaternion.identity);
 							bullet.transform.LookAt(endPoint, Vector3.left);
 							if (weaponPickups > 0)
 							{
-								bullet.BroadcastMessage((string)"SetWeaponLevel", (object)weaponPickups);
+								bullet.BroadcastMessage("SetWeaponLevel", weaponPickups);
 							}
 							reloadTime = Time.time + fireSpeed;
 							if (!playAudio)
@@ -469,7 +469,7 @@ public class PlayerFunctions : MonoBehaviour
 				}
 				// Runs even when canMove is false, so the fire sound still stops if the stick is
 				// released during knockback.
-				if (Input.GetAxis((string)"AimXp1MC") == 0 && Input.GetAxis((string)"AimYp1MC") == 0 && usingControllerMP)
+				if (Input.GetAxis("AimXp1MC") == 0 && Input.GetAxis("AimYp1MC") == 0 && usingControllerMP)
 				{
 					if (playAudio)
 						StartCoroutine(ShootAudio());
@@ -482,11 +482,11 @@ public class PlayerFunctions : MonoBehaviour
 			{
 				if (canMove)
 				{
-					vertical = Input.GetAxis((string)"Verticalp2") * moveSpeed;
-					horizontal = Input.GetAxis((string)"Horizontalp2") * moveSpeed;
+					vertical = Input.GetAxis("Verticalp2") * moveSpeed;
+					horizontal = Input.GetAxis("Horizontalp2") * moveSpeed;
 					vertical *= Time.deltaTime;
 					horizontal *= Time.deltaTime;
-					if (Input.GetAxis((string)"Horizontalp2") != 0)
+					if (Input.GetAxis("Horizontalp2") != 0)
 					{
 						emit = true;
 						if (!(GetComponent<Rigidbody>().velocity.x <= maxSpeed))
@@ -502,7 +502,7 @@ public class PlayerFunctions : MonoBehaviour
 							GetComponent<Rigidbody>().velocity = velocity;
 						}
 					}
-					if (Input.GetAxis((string)"Verticalp2") != 0)
+					if (Input.GetAxis("Verticalp2") != 0)
 					{
 						emit = true;
 						if (!(GetComponent<Rigidbody>().velocity.y <= maxSpeed))
@@ -537,19 +537,19 @@ public class PlayerFunctions : MonoBehaviour
 					GetComponent<Rigidbody>().AddForce(new Vector3(horizontal * 1000, 0, 0));
 					GetComponent<Rigidbody>().AddForce(new Vector3(0, vertical * 1000, 0));
 				}
-				if (Input.GetAxis((string)"AimX") != 0 || Input.GetAxis((string)"AimY") != 0)
+				if (Input.GetAxis("AimX") != 0 || Input.GetAxis("AimY") != 0)
 				{
 					usingController = true;
 					if (mayShoot && !(Time.time <= reloadTime))
 					{
-						normal = new Vector3(Input.GetAxis((string)"AimX"), Input.GetAxis((string)"AimY"), 0);
+						normal = new Vector3(Input.GetAxis("AimX"), Input.GetAxis("AimY"), 0);
 						normal.Normalize();
 						endPoint = (transform.position + normal);
-						bullet = ((GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)weapon, transform.position, Quaternion.identity));
+						bullet = (GameObject)UnityEngine.Object.Instantiate(weapon, transform.position, Quaternion.identity);
 						bullet.transform.LookAt(endPoint, Vector3.left);
 						if (weaponPickups > 0)
 						{
-							bullet.BroadcastMessage((string)"SetWeaponLevel", (object)weaponPickups);
+							bullet.BroadcastMessage("SetWeaponLevel", weaponPickups);
 						}
 						reloadTime = Time.time + fireSpeed;
 						if (!playAudio)
@@ -558,7 +558,7 @@ public class PlayerFunctions : MonoBehaviour
 						}
 					}
 				}
-				if (Input.GetAxis((string)"AimX") == 0 && Input.GetAxis((string)"AimY") == 0 && usingController)
+				if (Input.GetAxis("AimX") == 0 && Input.GetAxis("AimY") == 0 && usingController)
 				{
 					if (playAudio)
 						StartCoroutine(ShootAudio());
@@ -593,7 +593,7 @@ public class PlayerFunctions : MonoBehaviour
 	public virtual void ChangeWeapon(int weaponNumber)
 	{
 		// Precondition: weaponNumber must be a valid index into weapons, or this throws.
-		weapon = ((GameObject)weapons[weaponNumber]);
+		weapon = weapons[weaponNumber];
 	}
 
 	public virtual void ChangeColor(Color color1)
@@ -610,8 +610,8 @@ public class PlayerFunctions : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider trigger)
 	{
-		UnityEngine.Object.Destroy((UnityEngine.Object)trigger.transform.gameObject);
-		UnityRuntimeServices.Invoke(this.ScoreManager, (string)"LoseLife", new object[]{1, transform.position, ((UnityEngine.Object)transform).name}, typeof(MonoBehaviour));
+		UnityEngine.Object.Destroy(trigger.transform.gameObject);
+		UnityRuntimeServices.Invoke(this.ScoreManager, "LoseLife", new object[]{1, transform.position, transform.name}, typeof(MonoBehaviour));
 	}
 
 	public virtual void Main()

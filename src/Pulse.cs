@@ -19,7 +19,7 @@ public class Pulse : MonoBehaviour
 	public virtual System.Collections.IEnumerator Start()
 	{
 		yield return new WaitForSeconds(5);
-		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void Main()

@@ -37,7 +37,7 @@ public class SkipIntro : MonoBehaviour
 	{
 		GUI.skin = guiSkin;
 		// The label rect is in 1280x720 units, scaled to the actual screen size.
-		GUI.matrix = Matrix4x4.TRS( Vector3.zero, Quaternion.identity, new Vector3( Screen.width / 1280f, Screen.height / 720f, (float) 1 ) );
+		GUI.matrix = Matrix4x4.TRS( Vector3.zero, Quaternion.identity, new Vector3( Screen.width / 1280f, Screen.height / 720f, 1f ) );
 		GUI.Label( pressEnterRect, "Press enter to skip" );
 	}
 

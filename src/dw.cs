@@ -491,7 +491,7 @@ public class dw : MonoBehaviour
         if (this.slomo) {
             this.slomo = false;
             UnityRuntimeServices.Invoke(this.music, "SlowMoEffect", new object[] { false}, typeof(MonoBehaviour));
-            float i = default(float);
+            float i = 0;
             if (!this.isMultiplayer) {
                 UnityEngine.Object.Instantiate(this.slomoStopSound, this.player.transform.position, UnityEngine.Quaternion.identity);
                 this.StopAnimations();
@@ -546,7 +546,7 @@ public class dw : MonoBehaviour
     /// steps of 0.002 every 0.01 s.
     /// </summary>
     public virtual System.Collections.IEnumerator SetBloom() {
-        float bloom = default(float);
+        float bloom = 0;
         float limit = 0.3f * this.currentLevel;
         if (!this.isMultiplayer) {
             bloom = RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(GameObject.Find("Camera").GetComponent("BloomAndLensFlares"), "bloomIntensity"));
