@@ -192,12 +192,11 @@ public class Achivements : MonoBehaviour {
 	/// it. A reset clears all progress after this call's check.
 	/// </summary>
 	public virtual void CheckJackOfallTrades (bool pulseTimeCheck, bool explosionCheck, bool lifeCheck, bool weaponCheck, bool pointCheck, bool reset) {
-		bool true_bool = true;
 		if(pulseTimeCheck){
 			pulseTime = true;
 			print ("Pulsetime = true");
 		}
-		if(pulseTime == true_bool){
+		if(pulseTime == true){
 			if(lifeCheck){
 				print ("Life = true");
 				life = true;

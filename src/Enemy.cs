@@ -41,9 +41,8 @@ public class Enemy : MonoBehaviour{
 				// Random.Range with ints excludes the upper bound, so this picks index 0 or 1.
 				player = gui.players [Random.Range(0, 2)];
 			}
-			float tempZ = -25;
 			Vector3 tempVectz = transform.position;
-			tempVectz.z = tempZ;
+			tempVectz.z = -25;
 			transform.position = tempVectz;
 		}
 	}

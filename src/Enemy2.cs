@@ -50,9 +50,8 @@ public class Enemy2 : MonoBehaviour{
 			} else {
 				player = gui.players [Random.Range(0, 2)].transform;
 			}
-			float tempZ = -25;
 			Vector3 tempVectz = transform.position;
-			tempVectz.z = tempZ;
+			tempVectz.z = -25;
 			transform.position = tempVectz;
 		}
 		

@@ -41,9 +41,8 @@ public class Enemy3 : MonoBehaviour{
 			} else {
 				player = ((ScoreManager)gui).players [Random.Range(0, 2)].transform;
 			}
-			float tempZ = -25;
 			Vector3 tempVectz = transform.position;
-			tempVectz.z = tempZ;
+			tempVectz.z = -25;
 			transform.position = tempVectz;
 		}
 	}
@@ -52,9 +51,8 @@ public class Enemy3 : MonoBehaviour{
 		if (player!=null) {
 			// Homes straight at the target each frame and keeps its yaw fixed at 270 degrees.
 			transform.position = Vector3.MoveTowards(transform.position, player.position, (moveSpeed) * Time.deltaTime);
-			float tempY = 270;
 			Vector3 tempVect = transform.eulerAngles;
-			tempVect.y = tempY;
+			tempVect.y = 270;
 			transform.eulerAngles = tempVect;
 		}
 		if (affectedByPulse){
@@ -74,8 +72,7 @@ public class Enemy3 : MonoBehaviour{
 		}
 	}
 	public virtual void ReleaseRockets () {
-		GameObject tempClone;
-		tempClone = (GameObject)Instantiate(deathRockets, transform.position, Quaternion.identity);   
+		Instantiate(deathRockets, transform.position, Quaternion.identity);   
 	}
 	
 	public virtual void OnTriggerEnter (Collider trigger) {

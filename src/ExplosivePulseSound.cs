@@ -10,7 +10,6 @@ public class ExplosivePulseSound : MonoBehaviour {
 	/// seconds.
 	/// </summary>
 	public virtual IEnumerator Start() {
-		var maxVolume = InGameMenu.soundfxVolume;
 		transform.parent = null;
 		yield return new WaitForSeconds(pulseSoundDuration);
 		Destroy(transform.gameObject);

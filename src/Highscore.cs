@@ -27,7 +27,6 @@ public class Highscore : MonoBehaviour
 
     public void Start()
     {
-        bool colour = true;
         this.scoreManager = (ScoreManager)GameObject.Find("ScoreManager2").GetComponent(typeof(ScoreManager));
 
         theKey = scoreManager.theKey;
@@ -70,7 +69,7 @@ public class Highscore : MonoBehaviour
 
         playTime = hr + ":" + min + ":" + sec;
 
-        if (scoreManager.isMultiplayer == colour)
+        if (scoreManager.isMultiplayer == true)
         {
             addScoreUrl = "http://game-scores.example/scores/addscore-team.php?";
             highscoreUrl = "http://game-scores.example/scores/display-team.php";

@@ -936,7 +936,6 @@ List<string> arrayofButtonNames= new List<string>();
  /// </summary>
  public void PressedGUIButton(string button,bool pressed)
  {
- bool truth=true;
  Instantiate(mouseOver, transform.position, Quaternion.identity);
  bulletPointRect.Set(-500,-500,40,35);
  switch(button)
@@ -1227,7 +1226,7 @@ List<string> arrayofButtonNames= new List<string>();
     case "ToggleWindowedMode":
      bulletPointRect.Set(toggleWindowedModeRect.xMin-bulletPointOffset,toggleWindowedModeRect.yMin,bulletPointRect.width,bulletPointRect.height);
     if(pressed)
-     if(windowedMode==truth)
+     if(windowedMode==true)
      {
       windowedMode=false;
       windowedModeToggleTexture=windowedOff;

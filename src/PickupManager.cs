@@ -22,7 +22,7 @@ public class PickupManager : MonoBehaviour
 		float randomRange = 300;
 		if (!(Time.timeSinceLevelLoad <= 300))
 		{
-			randomRange = ((((300 + (Time.timeSinceLevelLoad * 2)) - 300) % (1+(300 - 0))) + 0);
+			randomRange = (Time.timeSinceLevelLoad * 2) % 301;
 		}
 		float randomNumber = UnityEngine.Random.Range(0f, randomRange);
 		// Values up to 10 give score, above 10 up to 11 give bomb, above 11 below 13 give life.

@@ -55,8 +55,6 @@ public class ScoreScreen : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool isTrue;
-		isTrue = true;
 		StartCoroutine_Auto( LoopAnimation() );
 		GameObject.Find( "Layer1" ).audio.mute = false;
 		scoreManager = (ScoreManager)GameObject.Find( "ScoreManager2" ).GetComponent( typeof( ScoreManager ) );
@@ -66,7 +64,7 @@ public class ScoreScreen : MonoBehaviour
 		score = Convert.ToString( scoreManager.score + scoreManager.theKey );
 		killStreak = "" + ( scoreManager.highestKillStreak + scoreManager.theKey );
 		playedTime = scoreManager.playTime;
-		if ( isMultiplayer == isTrue )
+		if ( isMultiplayer == true )
 		{
 			// A missing key reads as 0, so the first game sets the count to 1 and each later game
 			// adds one.
@@ -153,12 +151,10 @@ public class ScoreScreen : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool isTrue;
-		isTrue = true;
 		GUI.skin = guiSkin;
 		// The layout is authored at 1920x1080 and scaled to the actual screen, so all rects are in
 		// 1920x1080 units.
-		GUI.matrix = Matrix4x4.TRS( Vector3.zero, Quaternion.identity, new Vector3( Screen.width / 1920f, Screen.height / 1080f, (float) 1 ) );
+		GUI.matrix = Matrix4x4.TRS( Vector3.zero, Quaternion.identity, new Vector3( Screen.width / 1920f, Screen.height / 1080f, 1f ) );
 		GUI.DrawTexture( line1Rect, lineTexture );
 		GUI.DrawTexture( line2Rect, lineTexture );
 		GUI.Label( yourScoreRect, "Your Score", title1 );
@@ -171,7 +167,7 @@ public class ScoreScreen : MonoBehaviour
 		GUI.Label( currentScoreRect, score, title2 );
 		GUI.Label( currentKillStreakRect, killStreak, title2 );
 		GUI.Label( currentTimeRect, playedTime, title2 );
-		if ( isMultiplayer == isTrue )
+		if ( isMultiplayer == true )
 		{
 			GUI.Label( personalScoreRect, "" + PlayerPrefs.GetString( "multiPlayerScore" ), title2 );
 			GUI.Label( personalKillStreakRect, "" + PlayerPrefs.GetInt( "multiPlayerKillStreak" ), title2 );

@@ -14,18 +14,11 @@ public class SetPlayerPrefs : MonoBehaviour
 		// Waits one frame before reading or applying any settings.
 		yield return null;
 		bool fullScreenBool;
-		fullScreenBool = default(bool);
-		int screenX;
-		screenX = default(int);
-		int screenY;
-		screenY = default(int);
 		if ( !PlayerPrefs.HasKey( "ScreenResolutionWidth" ) )
 		{
 			PlayerPrefs.SetInt( "ScreenResolutionWidth", 1280 );
 			PlayerPrefs.SetInt( "ScreenResolutionHeight", 720 );
 		}
-		screenX = PlayerPrefs.GetInt( "ScreenResolutionWidth" );
-		screenY = PlayerPrefs.GetInt( "ScreenResolutionHeight" );
 		if ( !PlayerPrefs.HasKey( "multiPlayerCameraSetting" ) )
 			PlayerPrefs.SetInt( "multiPlayerCameraSetting", 1 );
 		if ( PlayerPrefs.HasKey( "WindowedMode" ) )

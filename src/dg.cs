@@ -190,37 +190,33 @@ public class dg : MonoBehaviour
                 if (Input.GetAxis("Horizontal") != 0 || Input.GetAxis("Horizontalp1") != 0)
                 {
                     emit = true;
-                    if (!(rigidbody.velocity.x <= 0 + maxSpeed))
+                    if (!(rigidbody.velocity.x <= maxSpeed))
                     {
-                        float tmp = 0 + maxSpeed;
-                        Vector3 temp = rigidbody.velocity;
-                        temp.x = tmp;
-                        rigidbody.velocity = temp;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.x = maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
-                    if (!(rigidbody.velocity.x >= 0 - maxSpeed))
+                    if (!(rigidbody.velocity.x >= -maxSpeed))
                     {
-                        float tmp2 = 0 - maxSpeed;
-                        Vector3 temp2 = rigidbody.velocity;
-                        temp2.x = tmp2;
-                        rigidbody.velocity = temp2;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.x = -maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
                 }
                 if (Input.GetAxis("Vertical") != 0 || Input.GetAxis("Verticalp1") != 0)
                 {
                     emit = true;
-                    if (!(rigidbody.velocity.y <= 0 + maxSpeed))
+                    if (!(rigidbody.velocity.y <= maxSpeed))
                     {
-                        float tmp3 = 0 + maxSpeed;
-                        Vector3 temp3 = rigidbody.velocity;
-                        temp3.y = tmp3;
-                        rigidbody.velocity = temp3;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.y = maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
-                    if (!(rigidbody.velocity.y >= 0 - maxSpeed))
+                    if (!(rigidbody.velocity.y >= -maxSpeed))
                     {
-                        float tmp4 = 0 - maxSpeed;
-                        Vector3 temp4 = rigidbody.velocity;
-                        temp4.y = tmp4;
-                        rigidbody.velocity = temp4;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.y = -maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
                 }
                 // With no input on an axis, its velocity is divided by 1.2 every frame. After 10
@@ -228,17 +224,15 @@ public class dg : MonoBehaviour
                 // second, so it depends on frame rate.
                 if (horizontal == 0)
                 {
-                    float tmp5 = rigidbody.velocity.x / 1.2f;
-                    Vector3 temp5 = rigidbody.velocity;
-                    temp5.x = tmp5;
-                    rigidbody.velocity = temp5;
+                    Vector3 velocity = rigidbody.velocity;
+                    velocity.x = velocity.x / 1.2f;
+                    rigidbody.velocity = velocity;
                 }
                 if (vertical == 0)
                 {
-                    float tmp6 = rigidbody.velocity.y / 1.2f;
-                    Vector3 temp6 = rigidbody.velocity;
-                    temp6.y = tmp6;
-                    rigidbody.velocity = temp6;
+                    Vector3 velocity = rigidbody.velocity;
+                    velocity.y = velocity.y / 1.2f;
+                    rigidbody.velocity = velocity;
                 }
                 if (horizontal == 0 && vertical == 0) emit = false;
                 // Force is applied after the clamp, so velocity can rise above maxSpeed within a
@@ -280,52 +274,46 @@ public class dg : MonoBehaviour
                     if (Input.GetAxis("Horizontal") != 0)
                     {
                         emit = true;
-                        if (!(rigidbody.velocity.x <= 0 + maxSpeed))
+                        if (!(rigidbody.velocity.x <= maxSpeed))
                         {
-                            float tmp7 = 0 + maxSpeed;
-                            Vector3 temp7 = rigidbody.velocity;
-                            temp7.x = tmp7;
-                            rigidbody.velocity = temp7;
+                            Vector3 velocity = rigidbody.velocity;
+                            velocity.x = maxSpeed;
+                            rigidbody.velocity = velocity;
                         }
-                        if (!(rigidbody.velocity.x >= 0 - maxSpeed))
+                        if (!(rigidbody.velocity.x >= -maxSpeed))
                         {
-                            float tmp8 = 0 - maxSpeed;
-                            Vector3 temp8 = rigidbody.velocity;
-                            temp8.x = tmp8;
-                            rigidbody.velocity = temp8;
+                            Vector3 velocity = rigidbody.velocity;
+                            velocity.x = -maxSpeed;
+                            rigidbody.velocity = velocity;
                         }
                     }
                     if (Input.GetAxis("Vertical") != 0)
                     {
                         emit = true;
-                        if (!(rigidbody.velocity.y <= 0 + maxSpeed))
+                        if (!(rigidbody.velocity.y <= maxSpeed))
                         {
-                            float tmp9 = 0 + maxSpeed;
-                            Vector3 temp9 = rigidbody.velocity;
-                            temp9.y = tmp9;
-                            rigidbody.velocity = temp9;
+                            Vector3 velocity = rigidbody.velocity;
+                            velocity.y = maxSpeed;
+                            rigidbody.velocity = velocity;
                         }
-                        if (!(rigidbody.velocity.y >= 0 - maxSpeed))
+                        if (!(rigidbody.velocity.y >= -maxSpeed))
                         {
-                            float tmp10 = 0 - maxSpeed;
-                            Vector3 temp10 = rigidbody.velocity;
-                            temp10.y = tmp10;
-                            rigidbody.velocity = temp10;
+                            Vector3 velocity = rigidbody.velocity;
+                            velocity.y = -maxSpeed;
+                            rigidbody.velocity = velocity;
                         }
                     }
                     if (horizontal == 0)
                     {
-                        float tmp11 = rigidbody.velocity.x / 1.2f;
-                        Vector3 temp11 = rigidbody.velocity;
-                        temp11.x = tmp11;
-                        rigidbody.velocity = temp11;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.x = velocity.x / 1.2f;
+                        rigidbody.velocity = velocity;
                     }
                     if (vertical == 0)
                     {
-                        float tmp12 = rigidbody.velocity.y / 1.2f;
-                        Vector3 temp12 = rigidbody.velocity;
-                        temp12.y = tmp12;
-                        rigidbody.velocity = temp12;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.y = velocity.y / 1.2f;
+                        rigidbody.velocity = velocity;
                     }
                     if (horizontal == 0 && vertical == 0) emit = false;
                     rigidbody.AddForce(new Vector3(horizontal * 1000, 0, 0));
@@ -342,52 +330,46 @@ public class dg : MonoBehaviour
                 if (Input.GetAxis("Horizontalp1MC") != 0)
                 {
                     emit = true;
-                    if (!(rigidbody.velocity.x <= 0 + maxSpeed))
+                    if (!(rigidbody.velocity.x <= maxSpeed))
                     {
-                        float tmp13 = 0 + maxSpeed;
-                        Vector3 temp13 = rigidbody.velocity;
-                        temp13.x = tmp13;
-                        rigidbody.velocity = temp13;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.x = maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
-                    if (!(rigidbody.velocity.x >= 0 - maxSpeed))
+                    if (!(rigidbody.velocity.x >= -maxSpeed))
                     {
-                        float tmp14 = 0 - maxSpeed;
-                        Vector3 temp14 = rigidbody.velocity;
-                        temp14.x = tmp14;
-                        rigidbody.velocity = temp14;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.x = -maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
                 }
                 if (Input.GetAxis("Verticalp1MC") != 0)
                 {
                     emit = true;
-                    if (!(rigidbody.velocity.y <= 0 + maxSpeed))
+                    if (!(rigidbody.velocity.y <= maxSpeed))
                     {
-                        float tmp15 = 0 + maxSpeed;
-                        Vector3 temp15 = rigidbody.velocity;
-                        temp15.y = tmp15;
-                        rigidbody.velocity = temp15;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.y = maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
-                    if (!(rigidbody.velocity.y >= 0 - maxSpeed))
+                    if (!(rigidbody.velocity.y >= -maxSpeed))
                     {
-                        float tmp16 = 0 - maxSpeed;
-                        Vector3 temp16 = rigidbody.velocity;
-                        temp16.y = tmp16;
-                        rigidbody.velocity = temp16;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.y = -maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
                 }
                 if (horizontal == 0)
                 {
-                    float tmp17 = rigidbody.velocity.x / 1.2f;
-                    Vector3 temp17 = rigidbody.velocity;
-                    temp17.x = tmp17;
-                    rigidbody.velocity = temp17;
+                    Vector3 velocity = rigidbody.velocity;
+                    velocity.x = velocity.x / 1.2f;
+                    rigidbody.velocity = velocity;
                 }
                 if (vertical == 0)
                 {
-                    float tmp18 = rigidbody.velocity.y / 1.2f;
-                    Vector3 temp18 = rigidbody.velocity;
-                    temp18.y = tmp18;
-                    rigidbody.velocity = temp18;
+                    Vector3 velocity = rigidbody.velocity;
+                    velocity.y = velocity.y / 1.2f;
+                    rigidbody.velocity = velocity;
                 }
                 if (horizontal == 0 && vertical == 0) emit = false;
                 rigidbody.AddForce(new Vector3(horizontal * 1000, 0, 0));
@@ -429,52 +411,46 @@ public class dg : MonoBehaviour
                 if (Input.GetAxis("Horizontalp2") != 0)
                 {
                     emit = true;
-                    if (!(rigidbody.velocity.x <= 0 + maxSpeed))
+                    if (!(rigidbody.velocity.x <= maxSpeed))
                     {
-                        float tmp19 = 0 + maxSpeed;
-                        Vector3 temp19 = rigidbody.velocity;
-                        temp19.x = tmp19;
-                        rigidbody.velocity = temp19;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.x = maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
-                    if (!(rigidbody.velocity.x >= 0 - maxSpeed))
+                    if (!(rigidbody.velocity.x >= -maxSpeed))
                     {
-                        float tmp20 = 0 - maxSpeed;
-                        Vector3 temp20 = rigidbody.velocity;
-                        temp20.x = tmp20;
-                        rigidbody.velocity = temp20;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.x = -maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
                 }
                 if (Input.GetAxis("Verticalp2") != 0)
                 {
                     emit = true;
-                    if (!(rigidbody.velocity.y <= 0 + maxSpeed))
+                    if (!(rigidbody.velocity.y <= maxSpeed))
                     {
-                        float tmp21 = 0 + maxSpeed;
-                        Vector3 temp21 = rigidbody.velocity;
-                        temp21.y = tmp21;
-                        rigidbody.velocity = temp21;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.y = maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
-                    if (!(rigidbody.velocity.y >= 0 - maxSpeed))
+                    if (!(rigidbody.velocity.y >= -maxSpeed))
                     {
-                        float tmp22 = 0 - maxSpeed;
-                        Vector3 temp22 = rigidbody.velocity;
-                        temp22.y = tmp22;
-                        rigidbody.velocity = temp22;
+                        Vector3 velocity = rigidbody.velocity;
+                        velocity.y = -maxSpeed;
+                        rigidbody.velocity = velocity;
                     }
                 }
                 if (horizontal == 0)
                 {
-                    float tmp23 = rigidbody.velocity.x / 1.2f;
-                    Vector3 temp23 = rigidbody.velocity;
-                    temp23.x = tmp23;
-                    rigidbody.velocity = temp23;
+                    Vector3 velocity = rigidbody.velocity;
+                    velocity.x = velocity.x / 1.2f;
+                    rigidbody.velocity = velocity;
                 }
                 if (vertical == 0)
                 {
-                    float tmp24 = rigidbody.velocity.y / 1.2f;
-                    Vector3 temp24 = rigidbody.velocity;
-                    temp24.y = tmp24;
-                    rigidbody.velocity = temp24;
+                    Vector3 velocity = rigidbody.velocity;
+                    velocity.y = velocity.y / 1.2f;
+                    rigidbody.velocity = velocity;
                 }
                 if (horizontal == 0 && vertical == 0) emit = false;
                 rigidbody.AddForce(new Vector3(horizontal * 1000, 0, 0));
