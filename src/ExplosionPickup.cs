@@ -13,12 +13,12 @@ public class ExplosionPickup : MonoBehaviour{
 	public virtual void Explode () {
 		Instantiate(explosion, transform.position, Quaternion.identity);
 		transform.parent = null;
-		ScoreManager gui;
-		gui = (ScoreManager)GameObject.Find("ScoreManager2").GetComponent(typeof(ScoreManager));
+		ScoreManager scoreManager;
+		scoreManager = (ScoreManager)GameObject.Find("ScoreManager2").GetComponent(typeof(ScoreManager));
 		// Camera shake is skipped in slow motion; the hit animation is rewound first so the two
 		// effects do not overlap.
-		if (gui.slomo ==false) {
-			if (gui.isMultiplayer == false) {
+		if (scoreManager.slomo ==false) {
+			if (scoreManager.isMultiplayer == false) {
 				GameObject.Find("Camera").animation.Rewind("PlayerGetsHit");
 				GameObject.Find("Camera").animation.Play("ExplosionPickupCameraEffect");
 			} else {

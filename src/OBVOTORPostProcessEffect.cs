@@ -11,7 +11,7 @@ public enum ColorCorrectionMode2 {
 }
 
 [Serializable]
-public class TODO : MonoBehaviour {
+public class OBVOTORPostProcessEffect : MonoBehaviour {
   public virtual void Main() {
   }
 }

@@ -537,10 +537,9 @@ public class ScoreManager : MonoBehaviour
 
     public virtual void ResetCanLoseLife()
     {
-        bool a = true;
         // The timer only starts while hits are still allowed, so a burst of hits does not stack
         // timers.
-        if (canLoseLife == a)
+        if (canLoseLife == true)
         {
             canLoseLife = false;
             StartCoroutine_Auto(TurnOnCanLoseLifes());
@@ -740,67 +739,67 @@ public class ScoreManager : MonoBehaviour
 
     public virtual void CheckKillstreakComment()
     {
-        bool a = false;
-        int b = 0;
+        bool shouldSay = false;
+        int sayTrigger = 0;
         // The streak milestones map in order to clips 0..6, so killStreakAudioFeedback needs at
         // least seven entries.
         switch (killStreak + theKey)
         {
             case 200:
-                a = true;
-                b = 0;
+                shouldSay = true;
+                sayTrigger = 0;
                 break;
             case 400:
-                a = true;
-                b = 1;
+                shouldSay = true;
+                sayTrigger = 1;
                 break;
             case 600:
-                a = true;
-                b = 2;
+                shouldSay = true;
+                sayTrigger = 2;
                 break;
             case 800:
-                a = true;
-                b = 3;
+                shouldSay = true;
+                sayTrigger = 3;
                 break;
             case 1000:
-                a = true;
-                b = 4;
+                shouldSay = true;
+                sayTrigger = 4;
                 break;
             case 1500:
-                a = true;
-                b = 5;
+                shouldSay = true;
+                sayTrigger = 5;
                 break;
             case 2000:
-                a = true;
-                b = 6;
+                shouldSay = true;
+                sayTrigger = 6;
                 break;
             default:
                 break;
         }
-        if (a == true)
-            Narrator(killStreakAudioFeedback[b]);
+        if (shouldSay == true)
+            Narrator(killStreakAudioFeedback[sayTrigger]);
     }
 
     public virtual void LoseLifeAudioEffect()
     {
-        int a = UnityEngine.Random.Range(0, loseLifeVoiceOver.Length);
+        int sayTrigger = UnityEngine.Random.Range(0, loseLifeVoiceOver.Length);
         // A voice line plays with a chance of 1 in the clip count. A second roll then picks the
         // clip. The array must hold at least one clip, or indexing throws.
-        if (a == 0)
+        if (sayTrigger == 0)
         {
-            a = UnityEngine.Random.Range(0, loseLifeVoiceOver.Length);
-            Narrator(loseLifeVoiceOver[a]);
+            sayTrigger = UnityEngine.Random.Range(0, loseLifeVoiceOver.Length);
+            Narrator(loseLifeVoiceOver[sayTrigger]);
         }
     }
 
     public virtual void Narrator(AudioClip newClip)
     {
 
-        GameObject a = (GameObject)Instantiate(audioPlayer, new Vector3(0, 0, 0), Quaternion.identity);
-        a.audio.clip = newClip;
-        a.audio.Play();
+        GameObject clipPlayer = (GameObject)Instantiate(audioPlayer, new Vector3(0, 0, 0), Quaternion.identity);
+        clipPlayer.audio.clip = newClip;
+        clipPlayer.audio.Play();
         // The clip player is destroyed after 5 seconds, so longer clips are cut off.
-        Destroy(a, 5);
+        Destroy(clipPlayer, 5);
     }
 
     public virtual void CheckBestTime()

@@ -894,8 +894,7 @@ public void Update ()
 		
 	public void CheckKillstreakComment()
 		{
-			// This local hides MonoBehaviour.print inside the method.
-			bool print=false;
+			bool shouldSay=false;
 			int sayTrigger=0;
 			
 			
@@ -905,41 +904,41 @@ public void Update ()
 			switch(killStreak + theKey)
 				{
 					case 200:
-					print=true;
+					shouldSay=true;
 					sayTrigger=0;
 					break;
 				
 					case 400:
-					print=true;
+					shouldSay=true;
 					sayTrigger=1;
 					break;
 					
 					case 600:
-					print=true;
+					shouldSay=true;
 					sayTrigger=2;
 					break;
 					
 					case 800:
-					print=true;
+					shouldSay=true;
 					sayTrigger=3;
 					break;
 					
 					case 1000:
-					print=true;
+					shouldSay=true;
 					sayTrigger=4;
 					break;
 					
 					case 1500:
-					print=true;
+					shouldSay=true;
 					sayTrigger=5;
 					break;
 					
 					case 2000:
-					print=true;
+					shouldSay=true;
 					sayTrigger=6;
 					break;
 				}
-				if(print==true)
+				if(shouldSay==true)
 					Narrator(killStreakAudioFeedback[sayTrigger]);
 		}
 		
